@@ -390,6 +390,14 @@ namespace FolderMasterAddIn
         {
             // DON'T ACTUALLY CHANGE ANYTHING, taken care of in base class
         }
+        public override void ReplaceIDs(List<ReplaceIDs> ListReplids)
+        {
+            // DON'T ACTUALLY CHANGE ANYTHING, DoCmd and UndoCmd remap from ListReplids themselves
+        }
+        public override IFoldCmd GetUndoFoldcmd()
+        {
+            throw new NotSupportedException();
+        }
 
         //Moves one of the items around.
         protected bool MoveCopyItem(object o, MAPIFolder MapifoldDest, Foldop FoldopToDo)

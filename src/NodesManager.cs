@@ -236,12 +236,12 @@ namespace FolderMasterAddIn
                 // Each subfolder COM object is released as soon as its ids are copied, and a
                 // collection is forced so Outlook references don't pile up during long
                 // enumerations.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(Mapifoldsub);
+                ReleaseComObject(Mapifoldsub);
                 System.GC.Collect(); System.GC.WaitForPendingFinalizers();
               }
             }
             // The top-level folders collection is kept for reuse, so only release subfolder collections
-            if (Mapifold != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(FoldsChildren);
+            if (Mapifold != null) ReleaseComObject(FoldsChildren);
             FoldsChildren = null;
             System.GC.Collect(); System.GC.WaitForPendingFinalizers();
           } catch (System.Exception Ex)
@@ -258,7 +258,7 @@ namespace FolderMasterAddIn
           }
           
           // Get rid of Mapifold (deleted folder) before we refresh any subnodes that might call Folds.Refresh() and throw COMException if referencing a deleted folder
-          if (Mapifold != null) {    System.Runtime.InteropServices.Marshal.ReleaseComObject(Mapifold);
+          if (Mapifold != null) {    ReleaseComObject(Mapifold);
                                   Mapifold = null;    }
 
           // Refresh subnodes that relate to folders we still have.
@@ -270,7 +270,7 @@ namespace FolderMasterAddIn
             if (MapiChild == null || !DictOairChildrenInTree
                 .ContainsKey(new StoreidEid(MapiChild.StoreID, MapiChild.EntryID)))
             { ListDeleted.Add(Treenodechild); // Prepare it for deletion
-              if (MapiChild != null) {    System.Runtime.InteropServices.Marshal.ReleaseComObject(MapiChild);
+              if (MapiChild != null) {    ReleaseComObject(MapiChild);
                                        MapiChild = null;    }
             }
             else
@@ -278,7 +278,7 @@ namespace FolderMasterAddIn
               (Treenodechild.Tag as NodeInfo).ResetItemCounts();
               // Marks the folder as matched so the add pass below skips it.
               DictOairChildrenInTree[new StoreidEid(MapiChild.StoreID, MapiChild.EntryID)] = true;
-              System.Runtime.InteropServices.Marshal.ReleaseComObject(MapiChild);
+              ReleaseComObject(MapiChild);
               MapiChild = null;
               // Refreshes child, but doesn't recurse to its children since it might have new children we haven't created yet
               try { if (!RefreshNode(Treenodechild, false, NLevel + 1, NMaxLevels) && !MBContinueToRecurseOnError) return false; System.GC.Collect(); System.GC.WaitForPendingFinalizers(); }
@@ -357,7 +357,7 @@ namespace FolderMasterAddIn
 
               BAdded = true;
 
-              System.Runtime.InteropServices.Marshal.ReleaseComObject(MapiChild);
+              ReleaseComObject(MapiChild);
               MapiChild = null;
               System.GC.Collect(); System.GC.WaitForPendingFinalizers();
 

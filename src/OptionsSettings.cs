@@ -15,6 +15,13 @@ namespace FolderMasterAddIn
         public byte B;
     }
 
+    /// <summary>
+    /// A contact kept by name in OptionsSettings.DictContacts.
+    /// </summary>
+    public class ContactInfo
+    {
+    }
+
     public class OptionsSettings
     {
         protected int MCPasteLimitMax;

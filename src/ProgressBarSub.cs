@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace FolderMasterAddIn
@@ -16,5 +18,11 @@ namespace FolderMasterAddIn
             // The reason for using this is to avoid the "green escalator" problem with ProgressBar.
             NativeMethods.SetWindowTheme(this.Handle, "", "");
         }
+    }
+
+    internal static class NativeMethods
+    {
+        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
+        public static extern int SetWindowTheme(IntPtr hWnd, string pszSubAppName, string pszSubIdList);
     }
 }

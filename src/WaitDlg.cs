@@ -171,7 +171,7 @@ namespace FolderMasterAddIn
             {
                 if (MTimerDone == null)
                 {
-                    OFMDbg.Log(OFMDbg.LogLevel.LlInfo, "NULL timer somehow.  MTickStart is " +
+                    OFMDbg.Log(OFMDbg.LogLevel.LoglevInfo, "NULL timer somehow.  MTickStart is " +
                         MTickStart + " and TickCount is " + Environment.TickCount);
                 }
                 else
