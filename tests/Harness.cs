@@ -131,6 +131,21 @@ static class Harness
         }
     }
 
+    /// <summary>Clicks a button of the form without waiting for what it does; EndInvoke waits.</summary>
+    public static IAsyncResult Click(Form FormT, string StrButton)
+    {
+        Button ButtonT = Find<Button>(FormT, StrButton);
+        return FormT.BeginInvoke(new Action(ButtonT.PerformClick));
+    }
+
+    /// <summary>Clicks a link of the form without waiting for what it does.</summary>
+    public static IAsyncResult ClickLink(Form FormT, string StrLink)
+    {
+        LinkLabel Link = Find<LinkLabel>(FormT, StrLink);
+        MethodInfo OnLinkClicked = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
+        return FormT.BeginInvoke(new Action(() => OnLinkClicked.Invoke(Link, new object[] { new LinkLabelLinkClickedEventArgs(Link.Links[0]) })));
+    }
+
     /// <summary>Checks or unchecks a node as a mouse click on its box does.</summary>
     public static void UserCheck(TreeNode Node, bool BChecked)
     {
@@ -203,8 +218,7 @@ sealed class MainWindow : IDisposable
     /// <summary>Clicks a button without waiting for what it does; EndInvoke waits.</summary>
     public IAsyncResult Click(string StrButton)
     {
-        Button ButtonT = Harness.Find<Button>(App, StrButton);
-        return App.BeginInvoke(new Action(ButtonT.PerformClick));
+        return Harness.Click(App, StrButton);
     }
 
     public void Wait(IAsyncResult Ar)
