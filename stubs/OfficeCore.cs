@@ -66,8 +66,6 @@ namespace Microsoft.Office.Core
             MStrip = Strip;
         }
 
-        public int Count { get { return MList.Count; } }
-
         public CommandBarButton this[object Index] { get { return MList[(int)Index - 1]; } }
 
         public CommandBarButton Add(object Type, object Id, object Parameter, object Before, object Temporary)

@@ -85,7 +85,7 @@ namespace Microsoft.Office.Interop.Outlook
         }
     }
 
-    public class Explorers : IEnumerable
+    public class Explorers
     {
         private readonly Application MApp;
         private readonly List<Explorer> MList = new List<Explorer>();
@@ -97,10 +97,6 @@ namespace Microsoft.Office.Interop.Outlook
             MApp = App;
             MList.Add(new Explorer(App));
         }
-
-        public int Count { get { return Open().Count(); } }
-
-        public IEnumerator GetEnumerator() { return Open().ToList().GetEnumerator(); }
 
         internal IEnumerable<Explorer> Open() { return MList.Where(E => !E.MBClosed); }
 
@@ -169,7 +165,7 @@ namespace Microsoft.Office.Interop.Outlook
             if (MBClosed) return;
             MBClosed = true;
             if (MClose != null) MClose();
-            if (MApp.Explorers.Count == 0) MApp.Quit();
+            if (!MApp.Explorers.Open().Any()) MApp.Quit();
         }
     }
 
@@ -501,7 +497,7 @@ namespace Microsoft.Office.Interop.Outlook
     }
 
     /// <summary>The items of one folder, numbered from 1.</summary>
-    public class Items : IEnumerable
+    public class Items
     {
         private readonly MAPIFolder MOwner;
         internal readonly List<OutlookItem> MList = new List<OutlookItem>();
@@ -514,8 +510,6 @@ namespace Microsoft.Office.Interop.Outlook
         public int Count { get { return MList.Count; } }
 
         public object this[object Index] { get { return MList[Convert.ToInt32(Index) - 1]; } }
-
-        public IEnumerator GetEnumerator() { return MList.ToList().GetEnumerator(); }
 
         internal void Attach(OutlookItem Item)
         {
