@@ -94,11 +94,11 @@ static class Harness
     /// <summary>Waits for the form, lets the test fill it in, and clicks one of its buttons.</summary>
     public static Form Answer(Form FormT, string StrButton, Action<Form> Fill = null)
     {
-        FormT.Invoke(new Action(() =>
+        Wait(FormT, FormT.BeginInvoke(new Action(() =>
         {
             if (Fill != null) Fill(FormT);
             All(FormT).OfType<Button>().First(B => B.Text.Replace("&", "") == StrButton).PerformClick();
-        }));
+        })));
         return FormT;
     }
 
@@ -131,7 +131,7 @@ static class Harness
         }
     }
 
-    /// <summary>Clicks a button of the form without waiting for what it does; EndInvoke waits.</summary>
+    /// <summary>Clicks a button of the form without waiting for what it does; Wait waits.</summary>
     public static IAsyncResult Click(Form FormT, string StrButton)
     {
         Button ButtonT = Find<Button>(FormT, StrButton);
@@ -152,6 +152,13 @@ static class Harness
         Node.Checked = BChecked;
         typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(Node.TreeView, new object[] { new TreeViewEventArgs(Node, TreeViewAction.ByMouse) });
+    }
+
+    /// <summary>Waits for what a window was asked to do; a window that is stuck fails the test.</summary>
+    public static object Wait(Control ControlT, IAsyncResult Ar)
+    {
+        if (!Ar.AsyncWaitHandle.WaitOne(60000)) throw new TimeoutException("The window did not finish in time.");
+        return ControlT.EndInvoke(Ar);
     }
 
     public static void Until(Func<bool> Cond, string StrWhat)
@@ -188,6 +195,7 @@ sealed class MainWindow : IDisposable
             Application.Run(App);
         });
         MThread.SetApartmentState(ApartmentState.STA);
+        MThread.IsBackground = true;
         MThread.Start();
         EvCreated.WaitOne();
     }
@@ -195,12 +203,12 @@ sealed class MainWindow : IDisposable
     /// <summary>Runs on the window's thread once the first load is done.</summary>
     public T On<T>(Func<T> F)
     {
-        return (T)App.Invoke(F);
+        return (T)Harness.Wait(App, App.BeginInvoke(F));
     }
 
     public void On(Action A)
     {
-        App.Invoke(A);
+        Harness.Wait(App, App.BeginInvoke(A));
     }
 
     public TreeView Tree { get { return Harness.Find<TreeView>(App, "treeViewFolders"); } }
@@ -215,7 +223,7 @@ sealed class MainWindow : IDisposable
         On(() => { foreach (string StrPath in RgStrPath) Harness.UserCheck(Node(StrPath), true); });
     }
 
-    /// <summary>Clicks a button without waiting for what it does; EndInvoke waits.</summary>
+    /// <summary>Clicks a button without waiting for what it does; Wait waits.</summary>
     public IAsyncResult Click(string StrButton)
     {
         return Harness.Click(App, StrButton);
@@ -223,7 +231,7 @@ sealed class MainWindow : IDisposable
 
     public void Wait(IAsyncResult Ar)
     {
-        App.EndInvoke(Ar);
+        Harness.Wait(App, Ar);
     }
 
     public bool Enabled(string StrButton)

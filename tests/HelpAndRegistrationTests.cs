@@ -27,7 +27,7 @@ public class HelpAndRegistrationTests
     static string Opened(IAsyncResult Ar, Form FormT)
     {
         string StrMsg = Harness.AnswerMessage("Unable To Open", "OK");
-        FormT.EndInvoke(Ar);
+        Harness.Wait(FormT, Ar);
         return StrMsg.Split('\r')[0];
     }
 
@@ -57,7 +57,7 @@ public class HelpAndRegistrationTests
         {
             var Ar = W.App.BeginInvoke(new Func<bool>(W.App.ShowHelpDoc));
             Harness.AnswerMessage("Unable To Find Help File", "OK");
-            Assert.False((bool)W.App.EndInvoke(Ar));
+            Assert.False((bool)Harness.Wait(W.App, Ar));
         }
     }
 
@@ -79,7 +79,7 @@ public class HelpAndRegistrationTests
             SetNewestVersion("2.0");
             IAsyncResult Ar = W.App.BeginInvoke(Check);
             Assert.Contains(", 2.0, is available", Harness.AnswerMessage("New Version Available", "No"));
-            Assert.Equal(Tuple.Create(2, 0, true), W.App.EndInvoke(Ar));
+            Assert.Equal(Tuple.Create(2, 0, true), Harness.Wait(W.App, Ar));
             Assert.Equal(Tuple.Create(2, 0, true), W.On(Check));
         }
     }

@@ -31,10 +31,16 @@ public class StartTests
         OFMApp App = ThisAddIn.TheOFMApp;
         Assert.False((bool)App.Invoke(new System.Func<bool>(() => App.Visible)));
 
+        System.Func<bool> Shown = () => (bool)App.Invoke(new System.Func<bool>(() => App.Visible
+            && Harness.Node(Harness.Find<System.Windows.Forms.TreeView>(App, "treeViewFolders").Nodes, Harness.Root + @"\Inbox\Projects") != null));
         Button.Execute();
-        Harness.Until(() => (bool)App.Invoke(new System.Func<bool>(() => App.Visible
-            && Harness.Node(Harness.Find<System.Windows.Forms.TreeView>(App, "treeViewFolders").Nodes, Harness.Root + @"\Inbox\Projects") != null)),
-            "main window shown with the mailbox");
+        Harness.Until(Shown, "main window shown with the mailbox");
+
+        // Closing the window hides it and empties the tree; the button shows it again, reloaded.
+        App.Invoke(new System.Action(App.Close));
+        Assert.False((bool)App.Invoke(new System.Func<bool>(() => App.Visible || Harness.Find<System.Windows.Forms.TreeView>(App, "treeViewFolders").Nodes.Count > 0)));
+        Button.Execute();
+        Harness.Until(Shown, "main window shown again with the mailbox");
 
         Outlook.Explorer ExplorerNew = Outapp.Explorers.Add(null);
         Assert.Equal("Folder Master", ExplorerNew.CommandBars["Folder Master"].Controls[1].Caption);

@@ -23,7 +23,7 @@ public class TransferTests
 
     static void Next(Form Wizard)
     {
-        Wizard.EndInvoke(Harness.Click(Wizard, "buttonNext"));
+        Harness.Wait(Wizard, Harness.Click(Wizard, "buttonNext"));
     }
 
     /// <summary>Creates or opens the PST file at the path that the test types in.</summary>
@@ -31,7 +31,7 @@ public class TransferTests
     {
         var Ar = Harness.Click(Wizard, StrButton);
         Harness.Answer("Add Personal Folders (PST) File", "OK", F => Harness.Find<TextBox>(F, "textBoxPath").Text = StrPst);
-        Wizard.EndInvoke(Ar);
+        Harness.Wait(Wizard, Ar);
     }
 
     static bool StoreOpen(MainWindow W, string StrName)
@@ -52,7 +52,7 @@ public class TransferTests
             Next(Wizard);
             var Ar = Harness.Click(Wizard, "buttonStep3Copy");
             Harness.Answer("Confirm Operation", "OK");
-            Wizard.EndInvoke(Ar);
+            Harness.Wait(Wizard, Ar);
             Assert.True(W.On(() => Harness.Node(W.Tree.Nodes, @"Personal Folders\Travel\Reports") != null));
             Next(Wizard);
 
@@ -79,13 +79,13 @@ public class TransferTests
             // The user closes the file dialog and types the path instead.
             Harness.Answer(Harness.WaitForForm(F => F.Text == "Open" && !(F is PFMStdForm), "open file dialog"), "Cancel");
             Harness.Answer("Add Personal Folders (PST) File", "OK", F => Harness.Find<TextBox>(F, "textBoxPath").Text = StrPst);
-            Wizard.EndInvoke(Ar);
+            Harness.Wait(Wizard, Ar);
             W.On(() => Harness.UserCheck(Harness.Node(W.Tree.Nodes, @"Personal Folders\Travel"), true));
             Next(Wizard);
             Ar = Harness.Click(Wizard, "buttonStep4Copy");
             W.Choose("Inbox");
             Harness.Answer("Confirm Operation", "OK");
-            Wizard.EndInvoke(Ar);
+            Harness.Wait(Wizard, Ar);
             Next(Wizard);
 
             Assert.True(Wizard.IsDisposed);
@@ -103,9 +103,9 @@ public class TransferTests
             Form Wizard = OpenWizard(W, "Transfer To...");
             var Ar = Harness.Click(Wizard, "buttonStep1CreatePST");
             Harness.Answer("Add Personal Folders (PST) File", "Cancel");
-            Wizard.EndInvoke(Ar);
+            Harness.Wait(Wizard, Ar);
             Assert.Equal(1, W.Ns.Folders.Count);
-            Wizard.EndInvoke(Harness.Click(Wizard, "buttonCancel"));
+            Harness.Wait(Wizard, Harness.Click(Wizard, "buttonCancel"));
             Assert.Equal(1, W.Ns.Folders.Count);
             Assert.NotNull(W.On(() => W.Node("Inbox")));
         }
@@ -126,10 +126,10 @@ public class TransferTests
             Harness.Until(() => (bool)Dlg.Invoke(new System.Func<bool>(() => Harness.Find<Label>(Dlg, "labelExists").Visible)), "file exists label");
             Harness.Answer(Dlg, "OK");
             Harness.AnswerMessage("Folders Already Present", "OK");
-            Wizard.EndInvoke(Ar);
+            Harness.Wait(Wizard, Ar);
             Assert.NotNull(Harness.Folder(W.Ns, @"Old Archive\2019"));
             Assert.Equal(StrContent, File.ReadAllText(StrPst));
-            Wizard.EndInvoke(Harness.Click(Wizard, "buttonCancel"));
+            Harness.Wait(Wizard, Harness.Click(Wizard, "buttonCancel"));
             Assert.False(StoreOpen(W, "Old Archive"));
         }
     }
