@@ -252,7 +252,7 @@ sealed class MainWindow : IDisposable
 
     public void Dispose()
     {
-        if (!App.IsDisposed) App.Invoke(new Action(App.ReallyClose));
+        if (!App.IsDisposed) App.BeginInvoke(new Action(App.ReallyClose));
         MThread.Join(10000);
     }
 }
