@@ -1,5 +1,6 @@
 // The host's part of the stand-in for Outlook: it opens the mailbox in the stand-in Application,
-// loads the add-in as Outlook's add-in runtime does, and runs the explorer window until it closes.
+// loads the add-in as Outlook's add-in runtime does, and runs the explorer window until Outlook
+// quits. Then, as Outlook's process does, it ends, whatever threads the add-in still runs.
 using System;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -21,5 +22,6 @@ static class OutlookHost
         AddIn.FinishInitialization();
         Outapp.ActiveExplorer().Display();
         AddIn.OnShutdown();
+        Environment.Exit(0);
     }
 }

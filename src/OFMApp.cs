@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
@@ -17,7 +18,6 @@ namespace FolderMasterAddIn
     {
         protected const string StrWebSite = "https://www.syvorix.com/";
 
-        protected Outlook.Application MOutapp;
         protected Outlook.NameSpace MNsMapi;
         protected NodesManager MNodesmgr;
         protected CmdProcess MCmdproc;
@@ -27,6 +27,7 @@ namespace FolderMasterAddIn
         protected bool MBReallyClose;
         protected bool MBInitialized;       // The tree, the commands and the first-load checks are set up
         protected bool MBTreeReset;         // The tree was emptied on hiding and is reloaded on showing
+        protected bool MBCanUndo;           // The last commands were done, and Undo can undo them
         protected volatile bool MBCancel;   // Set from the progress bar's thread
         protected int MIdTempNext;
         protected string MStrPSTLastAdded;
@@ -36,7 +37,6 @@ namespace FolderMasterAddIn
         {
             InitializeComponent();
 
-            MOutapp = Outapp;
             MNsMapi = Outapp.GetNamespace("MAPI");
             MBAllowShow = BVisibleInitially;
             MBHideOnClose = BHideOnClose;
@@ -142,7 +142,8 @@ namespace FolderMasterAddIn
                 Dlg.SetNodesmgr(MNodesmgr);
                 Dlg.ComputeBeforeAfter(treeViewFolders.Nodes);
                 Dlg.SetPrompt(StrListPrompt("Deleted for good from Deleted Items: ", ListStrInDeletedItems)
-                    + StrListPrompt(StrFoldopDone(FoldopToDo) + " without some of their subfolders: ", ListStrNoSub)
+                    + StrListPrompt(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(StrFoldopDone(FoldopToDo))
+                        + " without some of their subfolders: ", ListStrNoSub)
                     + StrListPrompt("Moved since the folder list was read: ", ListStrMoved)
                     + "Is this ok?");
                 return Dlg.ShowDialog(this) == DialogResult.OK;
@@ -151,7 +152,8 @@ namespace FolderMasterAddIn
 
         public void OnExecuteCmds(bool BDo, int CCmds)
         {
-            buttonUndo.Enabled = BDo && CCmds > 0;
+            MBCanUndo = BDo && CCmds > 0;
+            buttonUndo.Enabled = MBCanUndo;
         }
 
         //------------------------------
@@ -386,10 +388,11 @@ namespace FolderMasterAddIn
 
         protected void EnableOperations(bool BEnable)
         {
-            foreach (Button ButtonOp in new Button[] { buttonMove, buttonCopy, buttonDelete, buttonUndo, buttonTransfer })
+            foreach (Button ButtonOp in new Button[] { buttonMove, buttonCopy, buttonDelete, buttonTransfer })
             {
                 ButtonOp.Enabled = BEnable;
             }
+            buttonUndo.Enabled = BEnable && MBCanUndo;
         }
 
         /// <summary>

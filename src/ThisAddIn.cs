@@ -1,22 +1,18 @@
-using System;
-using System.IO;
-using System.Threading;
-using Office = Microsoft.Office.Core;
-using Outlook = Microsoft.Office.Interop.Outlook;
+namespace FolderMasterAddIn {
+    using System;
+    using System.IO;
+    using System.Threading;
+    using Office = Microsoft.Office.Core;
+    using Outlook = Microsoft.Office.Interop.Outlook;
 
-namespace FolderMasterAddIn
-{
-    public partial class ThisAddIn
-    {
+    public partial class ThisAddIn {
         Outlook.Explorers MExplorers;
         System.Threading.Timer MTimerStartFM;
 
-        private void ThisAddIn_Startup(object sender, System.EventArgs e)
-        {
+        private void ThisAddIn_Startup(object sender, System.EventArgs e) {
             OFMDbg.Init(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), OFMApp.VersionStringExt());
             // As an installer would, the add-in's own folder is where its help files are found.
-            if (Settings.StrGetOpt("InstallDir").Length == 0)
-            {
+            if (Settings.StrGetOpt("InstallDir").Length == 0) {
                 Settings.StrSetOpt("InstallDir", Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location));
             }
 
@@ -32,8 +28,7 @@ namespace FolderMasterAddIn
             MTimerStartFM = new System.Threading.Timer(OnTimerStartFM, null, MsFMStart, Timeout.Infinite);
         }
 
-        private void AddFolderManagerToolbar(Outlook.Explorer Explorer)
-        {
+        private void AddFolderManagerToolbar(Outlook.Explorer Explorer) {
             Office.CommandBar Cmdbar = Explorer.CommandBars.Add("Folder Master", missing, missing, true);
             MCmdbarbtn = (Office.CommandBarButton)Cmdbar.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
             MCmdbarbtn.Caption = "Folder Master";

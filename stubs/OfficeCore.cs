@@ -100,8 +100,7 @@ namespace Microsoft.Office.Core
         /// <summary>Does what a click on the button does.</summary>
         public void Execute()
         {
-            bool BCancelDefault = false;
-            if (Click != null) Click(this, ref BCancelDefault);
+            Microsoft.Office.Interop.Outlook.AddInEvents.Raise(Click, this, false);
         }
     }
 }

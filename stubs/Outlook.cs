@@ -41,6 +41,26 @@ namespace Microsoft.Office.Interop.Outlook
     }
 
     /// <summary>
+    /// Raises an event to the add-ins as Outlook does: a handler that fails is reported on stderr
+    /// and passed over, and the other handlers and Outlook go on.
+    /// </summary>
+    internal static class AddInEvents
+    {
+        internal static void Raise(Delegate Handlers, params object[] Args)
+        {
+            if (Handlers == null) return;
+            foreach (Delegate Handler in Handlers.GetInvocationList())
+            {
+                try { Handler.DynamicInvoke(Args); }
+                catch (System.Reflection.TargetInvocationException Exc)
+                {
+                    Console.Error.WriteLine("Add-in failed in an event: " + Exc.InnerException.Message);
+                }
+            }
+        }
+    }
+
+    /// <summary>
     /// Opens its default store from the file the host names, and writes every open store back
     /// when it quits.
     /// </summary>
@@ -48,7 +68,7 @@ namespace Microsoft.Office.Interop.Outlook
     {
         private readonly NameSpace MNs;
         private ApplicationEvents_11_QuitEventHandler MQuit;
-        private bool MBQuit;
+        internal bool MBQuit;
 
         public Application(string StrStoreFile)
         {
@@ -80,7 +100,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             if (MBQuit) return;
             MBQuit = true;
-            if (MQuit != null) MQuit();
+            AddInEvents.Raise(MQuit);
             MNs.SaveAll();
         }
     }
@@ -104,7 +124,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             Explorer ExplorerNew = new Explorer(MApp);
             MList.Add(ExplorerNew);
-            if (NewExplorer != null) NewExplorer(ExplorerNew);
+            AddInEvents.Raise(NewExplorer, ExplorerNew);
             return ExplorerNew;
         }
     }
@@ -139,15 +159,15 @@ namespace Microsoft.Office.Interop.Outlook
         public OfficeCore.CommandBars CommandBars { get; private set; }
 
         /// <summary>
-        /// Shows the window and runs it until it is closed. The add-in's windows run on a thread
-        /// of their own, and under Mono's X11 driver a thread waiting on the display can take the
-        /// event another thread's scrolling waits for; so this thread looks at its events only
-        /// between short pauses.
+        /// Shows the window and runs it, with any other explorer, until Outlook quits. The add-in's
+        /// windows run on a thread of their own, and under Mono's X11 driver a thread waiting on
+        /// the display can take the event another thread's scrolling waits for; so this thread
+        /// looks at its events only between short pauses.
         /// </summary>
         public void Display()
         {
             MWindow.Show();
-            while (!MBClosed)
+            while (!MApp.MBQuit)
             {
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
@@ -164,7 +184,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             if (MBClosed) return;
             MBClosed = true;
-            if (MClose != null) MClose();
+            AddInEvents.Raise(MClose);
             if (!MApp.Explorers.Open().Any()) MApp.Quit();
         }
     }
@@ -481,18 +501,18 @@ namespace Microsoft.Office.Interop.Outlook
         {
             Mapifold.MParent = MOwner;
             MList.Add(Mapifold);
-            if (FolderAdd != null) FolderAdd(Mapifold);
+            AddInEvents.Raise(FolderAdd, Mapifold);
         }
 
         internal void Detach(MAPIFolder Mapifold)
         {
             MList.Remove(Mapifold);
-            if (FolderRemove != null) FolderRemove();
+            AddInEvents.Raise(FolderRemove);
         }
 
         internal void OnChange(MAPIFolder Mapifold)
         {
-            if (FolderChange != null) FolderChange(Mapifold);
+            AddInEvents.Raise(FolderChange, Mapifold);
         }
     }
 

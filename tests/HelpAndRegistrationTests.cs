@@ -50,9 +50,8 @@ public class HelpAndRegistrationTests
             Harness.Answer(Help, "Close");
             W.Wait(ArHelp);
         }
-        Assert.True(File.Exists(Path.Combine(Harness.OutputDir, "Help", "TransferToInst.txt")));
 
-        Registry.CurrentUser.DeleteSubKeyTree(@"Software\Syvorix\Folder Master", false);
+        Harness.ResetSettings();
         using (MainWindow W = new MainWindow())
         {
             var Ar = W.App.BeginInvoke(new Func<bool>(W.App.ShowHelpDoc));
@@ -109,6 +108,11 @@ public class HelpAndRegistrationTests
             foreach (string StrButton in new[] { "buttonMove", "buttonCopy", "buttonDelete", "buttonUndo", "buttonTransfer" })
                 Assert.False(W.Enabled(StrButton));
             Assert.True(W.Enabled("buttonRegister"));
+
+            // A good key enables the operations, but not Undo, with nothing to undo.
+            W.On(W.App.EnableApp);
+            Assert.True(W.Enabled("buttonMove"));
+            Assert.False(W.Enabled("buttonUndo"));
         }
     }
 

@@ -37,11 +37,13 @@ public class OperationTests
             Outlook.MAPIFolder Projects = Harness.Folder(W.Ns, Harness.Root + @"\Inbox\Projects");
             W.Check(@"Inbox\Projects");
             W.On(() => Harness.UserCheck(W.Node(@"Inbox\Projects\Zephyr"), false));
+            string StrPrompt = null;
             var Ar = W.Click("buttonMove");
             W.Choose(@"Inbox\Travel");
-            Harness.Answer("Confirm Operation", "OK");
+            Harness.Answer("Confirm Operation", "OK", F => StrPrompt = Harness.Find<System.Windows.Forms.Label>(F, "labelPrompt").Text);
             W.Wait(Ar);
 
+            Assert.Contains("Moved without some of their subfolders: Projects", StrPrompt);
             Assert.Same(Projects, Harness.Folder(W.Ns, Harness.Root + @"\Inbox\Travel\Projects"));
             Assert.Equal(2, Harness.Folder(W.Ns, Harness.Root + @"\Inbox\Travel\Projects\Apollo").Items.Count);
             Assert.NotNull(Harness.Folder(W.Ns, Harness.Root + @"\Inbox\Zephyr"));

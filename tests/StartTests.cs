@@ -42,15 +42,17 @@ public class StartTests
         Button.Execute();
         Harness.Until(Shown, "main window shown again with the mailbox");
 
+        Outlook.Explorer ExplorerFirst = Outapp.ActiveExplorer();
         Outlook.Explorer ExplorerNew = Outapp.Explorers.Add(null);
         Assert.Equal("Folder Master", ExplorerNew.CommandBars["Folder Master"].Controls[1].Caption);
         Assert.Equal(2, ThisAddIn.SCButtons);
 
-        // Outlook quits when its explorers close, and the main window goes with it.
+        // Closing the first explorer closes the main window; closing the last one quits Outlook,
+        // which writes the mailbox back although the add-in fails on the closed window.
         Harness.Folder(Outapp.GetNamespace("MAPI"), Harness.Root + @"\Inbox").Folders.Add("Saved", null);
-        ExplorerNew.Close();
-        Outapp.ActiveExplorer().Close();
+        ExplorerFirst.Close();
         Harness.Until(() => App.IsDisposed, "main window closed");
+        ExplorerNew.Close();
         AddIn.OnShutdown();
         Assert.Contains("Name=\"Saved\"", File.ReadAllText(StrMailbox));
     }
