@@ -78,8 +78,15 @@ static class Harness
     {
         for (int N = 0; N < 300; N++)
         {
-            Form FormFound = Application.OpenForms.Cast<Form>().FirstOrDefault(F => !F.IsDisposed && F.Visible && Pick(F));
-            if (FormFound != null) return FormFound;
+            try
+            {
+                Form FormFound = Application.OpenForms.Cast<Form>().FirstOrDefault(F => !F.IsDisposed && F.Visible && Pick(F));
+                if (FormFound != null) return FormFound;
+            }
+            catch (InvalidOperationException)
+            {
+                // A window's thread opened or closed a form meanwhile; look again.
+            }
             Thread.Sleep(50);
         }
         throw new TimeoutException("No window: " + StrWhat + "; open: " + string.Join(", ",
