@@ -338,8 +338,8 @@ namespace FolderMasterAddIn
             bool bSuccess = true;
 
             CreateAndRegisterProgBar();
-            // The refresh adds one more major unit beyond this count.
-            MProgobsholder.Start(MListFoldcmd.Count);
+            // One major unit per command, plus one for the refresh.
+            MProgobsholder.Start(MListFoldcmd.Count + 1);
 
             bSuccess = ExecuteCmdsAndRefresh(BDo);
             if (bSuccess)
@@ -753,13 +753,14 @@ namespace FolderMasterAddIn
         }
 
         /// <summary>
-        /// Looks at the folder's parent, not the folder itself. A folder with no folder parent
-        /// counts as not in Deleted Items.
+        /// Looks at the folder's parent, not the folder itself. A folder that can't be resolved, or
+        /// has no folder parent, counts as not in Deleted Items.
         /// </summary>
         public bool IsNodeInDeletedItems(TreeNode Node)
         {
-            Microsoft.Office.Interop.Outlook.MAPIFolder MapifoldParent =
-                 (Node.Tag as NodeInfo).MAPIFolder(NsMapi()).Parent as
+            Microsoft.Office.Interop.Outlook.MAPIFolder Mapifold = (Node.Tag as NodeInfo).MAPIFolder(NsMapi());
+            Microsoft.Office.Interop.Outlook.MAPIFolder MapifoldParent = Mapifold == null ? null :
+                 Mapifold.Parent as
                  Microsoft.Office.Interop.Outlook.MAPIFolder;
 
             return MapifoldParent == null ?

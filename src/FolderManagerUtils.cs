@@ -344,7 +344,10 @@ namespace FolderMasterAddIn
 			System.Drawing.Region[] RgrgnMeasureResult = Gr.MeasureCharacterRanges( StrText, FontToUse, new System.Drawing.Rectangle( 0, 0, 5000, 100 ), FormatMeasure );
 
 			// The width is truncated before one is added. A measured 37.6 returns 38.
-			return ( int ) RgrgnMeasureResult[ 0 ].GetBounds( Gr ).Width + 1;	///	Add one for safety (rounding up somewhere else)
+			int NWidth = ( int ) RgrgnMeasureResult[ 0 ].GetBounds( Gr ).Width + 1;	///	Add one for safety (rounding up somewhere else)
+			RgrgnMeasureResult[ 0 ].Dispose();
+			FormatMeasure.Dispose();
+			return NWidth;
 		}
 	}
 }

@@ -356,6 +356,7 @@ namespace FolderMasterAddIn
                     e.Graphics.DrawString(e.Node.Text, FontBold,
                         Brushes.DarkRed, Rect);
                 }
+                FontBold.Dispose();
             }
             else
             {
@@ -410,6 +411,7 @@ namespace FolderMasterAddIn
                 e.Graphics.DrawString(e.Node.Text, ((TreeView)sender).Font,
                     Brushes.Gray, Rect );
             }
+            FontBold.Dispose();
         }
 
         // Paint form background, with default light colors for all the widgets
@@ -425,6 +427,7 @@ namespace FolderMasterAddIn
                 this.ClientRectangle;
 
             e.Graphics.FillRectangle(LgbUpper, Rect);
+            LgbUpper.Dispose();
         }
 
         // Form elements

@@ -102,12 +102,13 @@ namespace FolderMasterAddIn
 			// The IDs are saved first so that the folder can be looked up again after the first
 			// Delete.
 			string IdEntry = MMapifold.EntryID, IdStore = MMapifold.StoreID;
+			// A failure of the first Delete reaches the caller.
+			MMapifold.Delete();
 			try
 			{
 				// When BPermanent is set, the folder is looked up again by its saved IDs and
-				// deleted a second time. Every failure is swallowed, so the caller gets no signal
-				// that it failed.
-				MMapifold.Delete();
+				// deleted a second time. A failure here is swallowed, since the first Delete may
+				// already have removed the folder for good.
 				if ( BPermanent )
 				{
 					MMapifold = MNsMapi.GetFolderFromID( IdEntry, IdStore );

@@ -134,8 +134,9 @@ namespace FolderMasterAddIn
                 Progobserver.SetNumMinor (NumberMinors);
                 
                 // Outlook collections are 1-based. A copy leaves the source unchanged, so it walks
-                // positions 1..NumberMinors. Move and delete remove each item, so position 1
-                // always holds the next one: with 3 items, a move reads Items[1] three times.
+                // positions 1..NumberMinors. Move and delete remove each item they handle, while
+                // one that failed may stay, so the items not yet tried are the last
+                // NumberMinors - i: with 3 items and no failure, a move reads Items[1] three times.
                 for (i = 0; i<NumberMinors; i++)
                 {
                     // A cancel returns before MBSucceeded is set, so it stays false. Items already
@@ -144,11 +145,11 @@ namespace FolderMasterAddIn
                         return errret;
                     //Get the item each time, as the index will recompute,
                     //  making it impractical to cache them (Moving an item removes
-                    //  it from the collection, with collection position 1,
-                    //  always get the first one if we're moving
+                    //  it from the collection, so if we're moving get the first one
+                    //  of those not yet tried, after any that could not be moved)
                     object obVal = FoldFrom.Items[(FoldopToDo==Foldop.FoldopCopy)?
                                                   (i+1):
-                                                  1];
+                                                  (FoldFrom.Items.Count-(NumberMinors-i)+1)];
                     if (!MoveCopyItem(obVal, FoldCreated, MFoldop))
                     {
                         bok = false;
@@ -200,7 +201,7 @@ namespace FolderMasterAddIn
             // leaves MBSucceeded false.
             errret.BSuccess = bok;
             MBSucceeded = bok;
-            if (errret.StrStatus == null || errret.StrStatus.Length == 0)
+            if (!bok && (errret.StrStatus == null || errret.StrStatus.Length == 0))
             {
                 // There is one entry for each item MoveCopyItem reported as failed. A single
                 // failure quotes its title, which is empty for types GetItemTitle does not know.
@@ -279,8 +280,8 @@ namespace FolderMasterAddIn
 
                 Progobserver.SetNumMinor (NumberMinors);
                 // Only a move brings items back. Inside this branch MFoldop is Move, so the index
-                // is always 1: each item moved back leaves FoldTmp1, and the next one slides into
-                // position 1.
+                // is that of the first item not yet tried: each item moved back leaves FoldTmp1,
+                // one that failed may stay, and the last NumberMinors - j are still to come.
                 if (MFoldop == Foldop.FoldopMove)
                 {
                     for (j = 0; j < NumberMinors; j++)
@@ -289,7 +290,7 @@ namespace FolderMasterAddIn
                             return errret;
                         object obVal = FoldTmp1.Items[(MFoldop==Foldop.FoldopCopy)?
                                                          (j+1):
-                                                         1];
+                                                         (FoldTmp1.Items.Count-(NumberMinors-j)+1)];
                         if (!MoveCopyItem(obVal, FoldTmp0, MFoldop))
                         {
                             bok = false;
@@ -359,7 +360,7 @@ namespace FolderMasterAddIn
             }
             errret.BSuccess = bok;
             MBSucceeded = bok;
-            if (errret.StrStatus == null || errret.StrStatus.Length == 0)
+            if (!bok && (errret.StrStatus == null || errret.StrStatus.Length == 0))
             {
                 if (ListStrFailedItems.Count > 0)
                 {

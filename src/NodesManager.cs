@@ -222,6 +222,7 @@ namespace FolderMasterAddIn
 
           // List of folders represented by children nodes of this node
           Dictionary<StoreidEid, bool> DictOairChildrenInTree = new Dictionary<StoreidEid, bool>();
+          bool BAllChildrenRead = false;
           // A value of false means no tree node matches that folder yet. The pass over existing
           // nodes sets it to true, and folders still false afterwards become new nodes.
           try
@@ -243,6 +244,7 @@ namespace FolderMasterAddIn
             // The top-level folders collection is kept for reuse, so only release subfolder collections
             if (Mapifold != null) ReleaseComObject(FoldsChildren);
             FoldsChildren = null;
+            BAllChildrenRead = true;
             System.GC.Collect(); System.GC.WaitForPendingFinalizers();
           } catch (System.Exception Ex)
           { OFMDbg.LogException(Ex, "Exception refreshing subfolds of node " + (NodeT != null ? NodeT.Text : "(null)"));
@@ -251,8 +253,7 @@ namespace FolderMasterAddIn
             // Only the low 16 bits of the HRESULT are compared, so the severity and facility bits
             // don't matter. A match is reported later through GotTooManyItemsError.
             if (Comex != null && (Comex.ErrorCode & 0xFFFF) == 773) MBGotTooManyItemsError = true;
-            // If nothing was collected at the top level, carrying on would treat every existing
-            // top-level node as removed and delete it.
+            // If nothing was collected at the top level, the refresh of the top level ends here.
             if (!MBContinueToRecurseOnError 
             || (NodeT == null && DictOairChildrenInTree.Count == 0)) return false; // Top level exceptions should be final so we don't create random top-level folders in the case of a COM error
           }
@@ -265,9 +266,9 @@ namespace FolderMasterAddIn
           List<TreeNode> ListDeleted = new List<TreeNode>(); // We can't alter the collection we are iterating through
           foreach (TreeNode Treenodechild in TnodecolChildren)
           { MAPIFolder MapiChild = (Treenodechild.Tag as NodeInfo).MAPIFolder(MNsMapi);
-            // A node is dropped if its folder can't be resolved or is no longer among the parent's
-            // subfolders, compared by the store id and entry id pair.
-            if (MapiChild == null || !DictOairChildrenInTree
+            // A node is dropped if its folder can't be resolved or, when every subfolder was read,
+            // is no longer among the parent's subfolders, compared by the store id and entry id pair.
+            if (MapiChild == null || BAllChildrenRead && !DictOairChildrenInTree
                 .ContainsKey(new StoreidEid(MapiChild.StoreID, MapiChild.EntryID)))
             { ListDeleted.Add(Treenodechild); // Prepare it for deletion
               if (MapiChild != null) {    ReleaseComObject(MapiChild);
@@ -298,9 +299,9 @@ namespace FolderMasterAddIn
 
           // Check if any folders need to be added as new nodes
           bool BManyChildren = DictOairChildrenInTree.Count > 100;
+          int NFoldsProcessed = 0;
           foreach (KeyValuePair<StoreidEid, bool> Kvp in DictOairChildrenInTree)
-          { int NFoldsProcessed = 0;
-            if (!Kvp.Value)
+          { if (!Kvp.Value)
             { MAPIFolder MapiChild = MNsMapi.GetFolderFromID(Kvp.Key.IdEntry, Kvp.Key.IdStore);
               // Returning here leaves the remaining new folders unadded and skips the deletion
               // pass below.
@@ -435,7 +436,7 @@ namespace FolderMasterAddIn
           bool BRefreshed = RefreshNode(NriT.Node(), false, 0, 1, NriT.BFullyRefreshAdded());
           MLimbkt1Min.DidAction();
           MLimbkt10Min.DidAction();
-          if ((DateTime.Now - DtStart).Seconds > 10) MLimbkt10Min.FillBucket(); // Had to wait 10s or more... pause longer
+          if ((DateTime.Now - DtStart).TotalSeconds > 10) MLimbkt10Min.FillBucket(); // Had to wait 10s or more... pause longer
           // Remaining entries are handled one per timer tick.
           if (MListNriRefresh.Count > 0) SetTimerRefresh();
           return BRefreshed;
@@ -493,7 +494,8 @@ namespace FolderMasterAddIn
 
         /// <summary>
         /// For each node whose text equals StrName, its parent is refreshed one level. That
-        /// re-reads the parent's children and updates their text from Outlook.
+        /// re-reads the parent's children and updates their text from Outlook. Top-level nodes
+        /// have no parent node and are passed over.
         /// </summary>
         public bool RefreshNodeName(string StrName)
         { List<Outlook.MAPIFolder> ListMapifolds = new List<MAPIFolder>();
@@ -511,7 +513,7 @@ namespace FolderMasterAddIn
           List<Outlook.MAPIFolder> ListMapifolds)
         { if (NodesToSearch == null) NodesToSearch = MTreeview.Nodes;
           foreach (TreeNode TreenodeSearch in NodesToSearch)
-          { if (TreenodeSearch.Text == StrName) 
+          { if (TreenodeSearch.Text == StrName && TreenodeSearch.Parent != null) 
               ListMapifolds.Add((TreenodeSearch.Parent.Tag as NodeInfo).MAPIFolder(MNsMapi));
             if (TreenodeSearch.Nodes != null) CheckForNodeName(TreenodeSearch.Nodes, StrName, ListMapifolds);
           }
@@ -563,7 +565,7 @@ namespace FolderMasterAddIn
           RefreshNode(TreenodeGlobalParent, false, 0, 1);
           MLimbkt1Min.DidAction();
           MLimbkt10Min.DidAction();
-          if ((DateTime.Now - DtStart).Seconds > 10) MLimbkt10Min.FillBucket(); // Had to wait 10s or more... pause longer
+          if ((DateTime.Now - DtStart).TotalSeconds > 10) MLimbkt10Min.FillBucket(); // Had to wait 10s or more... pause longer
         }
 
 

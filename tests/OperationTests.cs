@@ -84,6 +84,16 @@ public class OperationTests
             W.Wait(W.Click("buttonUndo"));
             Assert.Null(Harness.Folder(W.Ns, @"Archive\Travel2"));
             Assert.Empty(Harness.Folder(W.Ns, @"Archive\Deleted Items").Folders.Cast<Outlook.MAPIFolder>());
+
+            // A store removed in Outlook, still in the tree, does not stop the next operation.
+            W.Ns.RemoveStore(Harness.Folder(W.Ns, "Archive"));
+            W.On(() => Harness.UserCheck(W.Node(@"Inbox\Travel"), false));
+            W.Check(@"Inbox\Receipts");
+            Ar = W.Click("buttonCopy");
+            W.Choose("Sent Items");
+            Harness.Answer("Confirm Operation", "OK");
+            W.Wait(Ar);
+            Assert.NotNull(Harness.Folder(W.Ns, Harness.Root + @"\Sent Items\Receipts"));
         }
     }
 
@@ -180,6 +190,10 @@ public class OperationTests
             Harness.Until(() => W.On(() => W.Node(@"Inbox\Newsletters") != null), "added folder in the tree");
             Harness.Folder(W.Ns, Harness.Root + @"\Inbox\Receipts").Name = "Bills";
             Harness.Until(() => W.On(() => W.Node(@"Inbox\Bills") != null && W.Node(@"Inbox\Receipts") == null), "renamed folder in the tree");
+            // A folder named as the store's top folder; the added folder's name is then looked up in the tree.
+            Inbox.Folders.Add(Harness.Root, Outlook.OlDefaultFolders.olFolderInbox);
+            Harness.Until(() => W.On(() => W.Node(@"Inbox\" + Harness.Root) != null), "folder named as the store in the tree");
+            Assert.True(W.On(() => W.App.GetNodesManager().RefreshNodeName(Harness.Root)));
         }
     }
 
