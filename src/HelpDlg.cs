@@ -75,6 +75,7 @@ namespace FolderMasterAddIn
                 Color.FromArgb(240, 240, 240));
             Rectangle RctCur = ClientRectangle;
             e.Graphics.FillRectangle(LgbBack, RctCur);
+            LgbBack.Dispose();
         }
 
         public void SetNewVerAvail(int NVerNewMaj, int NVerNewMin)

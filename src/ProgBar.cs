@@ -204,13 +204,13 @@ namespace FolderMasterAddIn {
 				if (MTimerClose == null)
 				{
 					MTimerClose = new System.Windows.Forms.Timer();
+					MTimerClose.Tick += new EventHandler(MTimerClose_Tick);
 				}
 				else
 				{
 					MTimerClose.Stop();
 				}
 				
-				MTimerClose.Tick += new EventHandler(MTimerClose_Tick);
 				MTimerClose.Interval = 1000; // ms
 				MTimerClose.Start();
 			}
@@ -236,6 +236,10 @@ namespace FolderMasterAddIn {
 			if (this.InvokeRequired)
 			{
 				this.Invoke(new CloseDelegate(Close));
+			}
+			else
+			{
+				Close();
 			}
 
 			// The observer is told only after the close request, one second after Stop.
@@ -276,6 +280,12 @@ namespace FolderMasterAddIn {
 			
 			// Covers the case where Start ran before the bar was created.
 			SetRange();
+
+			// Covers a Stop that came after RunThread's done check but before the form existed.
+			if (this.IsDone())
+			{
+				Stop(false);
+			}
 		}
 
 
@@ -333,6 +343,7 @@ namespace FolderMasterAddIn {
 			Rectangle r = this.ClientRectangle;
         
 			e.Graphics.FillRectangle(brush, r);
+			brush.Dispose();
 		}
 
 		/// <summary>

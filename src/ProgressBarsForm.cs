@@ -89,7 +89,8 @@ namespace FolderMasterAddIn
 
         /// <summary>
         /// Shifts every control by the difference from the form's own Top, which this method leaves
-        /// unchanged. For example, Top 100 and TopNew 130 move each control down by 30.
+        /// unchanged. For example, Top 100 and TopNew 130 move each control down by 30. Only the
+        /// form's own controls are moved, since nested controls are placed within their parent.
         /// </summary>
         public void MoveTopTo(int TopNew)
         {
@@ -98,7 +99,7 @@ namespace FolderMasterAddIn
             int ControlIndex;
             for (ControlIndex = 0; ControlIndex < Controls.Count; ControlIndex++)
             {
-                ControlsMoveVerticallyRecursive(Controls[ControlIndex], DTop);
+                Controls[ControlIndex].Top += DTop;
             }
         }
 

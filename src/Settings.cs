@@ -84,13 +84,14 @@ namespace FolderMasterAddIn {
         public static bool OLToolbarEnabled() {
             try {
                 // This reads the add-in's Office registration, not the option key used above.
-                RegistryKey Regkey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\Outlook\Addins\Syvorix.FolderMasterAddIn");
-                if (Regkey != null) {
-                    // A LoadBehavior of 3 means load at startup. Any other value counts as
-                    // disabled. A missing value throws here, and the catch turns that into false.
-                    int NLoadBehavior = (int)Regkey.GetValue("LoadBehavior");
-                    if (NLoadBehavior == 3) {
-                        return true;
+                using (RegistryKey Regkey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\Outlook\Addins\Syvorix.FolderMasterAddIn")) {
+                    if (Regkey != null) {
+                        // A LoadBehavior of 3 means load at startup. Any other value counts as
+                        // disabled. A missing value throws here, and the catch turns that into false.
+                        int NLoadBehavior = (int)Regkey.GetValue("LoadBehavior");
+                        if (NLoadBehavior == 3) {
+                            return true;
+                        }
                     }
                 }
             } catch {
@@ -99,12 +100,13 @@ namespace FolderMasterAddIn {
         }
         public static bool EnableOLToolbar(bool BEnable) {
             try {
-                RegistryKey Regkey = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\Addins\Syvorix.FolderMasterAddIn");
-                if (Regkey != null) {
-                    // 3 loads the add-in at startup and 0 leaves it unloaded. True only means the
-                    // write went through.
-                    Regkey.SetValue("LoadBehavior", BEnable ? 3 : 0);
-                    return true;
+                using (RegistryKey Regkey = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\Addins\Syvorix.FolderMasterAddIn")) {
+                    if (Regkey != null) {
+                        // 3 loads the add-in at startup and 0 leaves it unloaded. True only means the
+                        // write went through.
+                        Regkey.SetValue("LoadBehavior", BEnable ? 3 : 0);
+                        return true;
+                    }
                 }
             } catch {
             }

@@ -126,10 +126,10 @@ namespace FolderMasterAddIn {
         void ThisAddIn_Shutdown(object sender, System.EventArgs e) {
             MCmdbarbtn = null;
             MExpevtsevt = null;
-            ThisAddIn.TheEWHThreadDone.WaitOne(1000);
             if (TheOFMApp != null) {
                 TheOFMApp.BeginInvoke(new DelegClose(CloseOFMApp));
             }
+            ThisAddIn.TheEWHThreadDone.WaitOne(1000);
         }
 
         private void OnExplorerClose() {

@@ -655,11 +655,13 @@ namespace FolderMasterAddIn
 
                 labelStep4Done.Hide();
 
-                // Captured only once, before a successful copy replaces the intro text.
+                // Captured only once, before a successful copy replaces the intro text, and put
+                // back on every visit.
                 if (MStrStep4IntroOrig == null || MStrStep4IntroOrig.Length == 0)
                 {
                     MStrStep4IntroOrig = labelStep4Intro.Text;
                 }
+                labelStep4Intro.Text = MStrStep4IntroOrig;
 
                 labelStep4Copy.Show();
                 labelStep4DefaultPST.Show();
@@ -759,12 +761,12 @@ namespace FolderMasterAddIn
 
             // Goes right of the main window when it fits, or when there is no room on the left.
             // Example: screen right 1920, width 450, main Right 1600, main Left 300. 2051 > 1920,
-            // but 300 <= 450, so Left = min(1470, 1600) + 1 = 1471.
+            // but 300 <= 450, so Left = min(1470, 1601) = 1470.
             if (MOfmapp.Right + this.Size.Width + 1 <= TheScreen.Bounds.Right
                     ||
                 MOfmapp.Left <= this.Size.Width)
             {
-                this.Left = Math.Min(TheScreen.Bounds.Right - this.Size.Width, MOfmapp.Right) + 1;
+                this.Left = Math.Min(TheScreen.Bounds.Right - this.Size.Width, MOfmapp.Right + 1);
             }
             else
             {

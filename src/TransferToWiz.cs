@@ -101,6 +101,10 @@ namespace FolderMasterAddIn
           labelStep3Intro.Hide();
           labelStep3ClickBelow.Hide();
           labelStep3After.Hide();
+          labelStep3NotCorrect.Show();
+          labelStep3ToCopy.Show();
+          labelStep3YouveAdded.Show();
+          labelStep3PST.Show();
           labelStep3PST.Text = StrPST;
         }
         else
@@ -273,7 +277,7 @@ namespace FolderMasterAddIn
         }
         else
         {
-          Left = Math.Min(OurScreen.Bounds.Right - Size.Width, MOfmapp.Right) + 1;
+          Left = Math.Min(OurScreen.Bounds.Right - Size.Width, MOfmapp.Right + 1);
         }
       }
       // Centres vertically on the main window. For example, Top 100, Bottom 700 and height 356
@@ -283,6 +287,10 @@ namespace FolderMasterAddIn
 
     private void TransferToWiz_FormClosed(object sender, FormClosedEventArgs e)
     {
+      if (MTimerFront != null)
+      {
+        MTimerFront.Dispose();
+      }
       CloseTempPST();
     }
 

@@ -161,13 +161,16 @@ namespace FolderMasterAddIn
             RctCur.X += RWidth; RctCur.Y += RHeight; RctCur.Width -= 2 * RWidth;
             RctCur.Height -= 2 * RHeight;
             e.Graphics.FillRectangle(LgbBack, RctCur);
+            LgbBack.Dispose();
+            PgbCur.Dispose();
+            GpFrame.Dispose();
         }
 
         protected void CheckIfTimeIsUp()
         {
             // The dialog closes only after more than MsTilClose ms have passed since
             // StartDoneTimer.
-            if (MTickStart > 0 && (Environment.TickCount - MTickStart) > MsTilClose)
+            if (MTickStart != int.MaxValue && (Environment.TickCount - MTickStart) > MsTilClose)
             {
                 if (MTimerDone == null)
                 {

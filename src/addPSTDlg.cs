@@ -101,6 +101,7 @@ namespace FolderMasterAddIn
 					buttonOk.PerformClick();
 					}
 				}
+			FileDlg.Dispose();
 			}
 
 		private void buttonChooseFolder_Click(object sender, EventArgs e)
@@ -150,6 +151,10 @@ namespace FolderMasterAddIn
 			if (disposing && (components != null))
 				{
 				components.Dispose();
+				}
+			if (disposing)
+				{
+				MTimerCheckExists.Dispose();
 				}
 			base.Dispose(disposing);
 			}
