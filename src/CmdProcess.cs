@@ -191,14 +191,14 @@ namespace FolderMasterAddIn
                 // up as a head start, plus one for the refresh. With 7 commands this gives (7+2)/3
                 // = 3, so 7+3+1 = 11 units, and the bar starts at 3.
                 int ICmdCount = MListFoldcmd.Count;
-                int ICmdCount1 = (MListFoldcmd.Count + 2) / 3;
-                int NumEntities = ICmdCount + ICmdCount1 + 1;
+                int ICmdHeadStart = (MListFoldcmd.Count + 2) / 3;
+                int NumEntities = ICmdCount + ICmdHeadStart + 1;
                 /* Update the status bar to show the number of items to process */
                 MProgobsholder.Start(NumEntities);
                 MProgobsholder.SetNumMinor(NumNodes);
 
                 // Do the 1st 3rd of the work, with the confirmations above implying consent for the 3rd
-                MProgobsholder.SetPos(ICmdCount1, 0);
+                MProgobsholder.SetPos(ICmdHeadStart, 0);
 
                 // Catches its own exceptions and returns false, so a cancel and an error end up on
                 // the same path.
@@ -307,7 +307,7 @@ namespace FolderMasterAddIn
                 }
 
                 // We want to process the parent folder after all the children
-                NodeCmdAdder cncmad =
+                NodeCmdAdder Nodecmdadder =
                     new NodeCmdAdder(Node,
                     this,
                     MOfmapp,
@@ -315,7 +315,7 @@ namespace FolderMasterAddIn
                     ILevelCur,
                     SideidDest);
 
-                if (!cncmad.Process())
+                if (!Nodecmdadder.Process())
                 {
                     bSuccess = false;
                 }

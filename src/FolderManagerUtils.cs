@@ -96,12 +96,12 @@ namespace FolderMasterAddIn
 		}
 
 		/// <summary>
-		/// The += only changes the local copy. Callers must use the returned string.
+		/// Callers must use the returned string.
 		/// </summary>
 		public static string AppendExcepMsg( string StrIn, Exception e )
 		{
 			if ( e != null && e.Message.Length > 0 )
-				return StrIn += "\n    " + e.Message;
+				return StrIn + "\n    " + e.Message;
 			return StrIn;
 		}
 
@@ -234,14 +234,14 @@ namespace FolderMasterAddIn
 				MapifoldOrigFolder = null;	///	Passed ID probably doesn't correspond to a MAPI folder anymore.
 			}
 
-			Dictionary<string,bool>	Dict = new Dictionary<string,bool>();
+			Dictionary<string,bool>	DictIdsNew = new Dictionary<string,bool>();
 			foreach ( Outlook.MAPIFolder MapifoldChildOfPFold in MapifoldParent.Folders )
 			{
 				///	Keep only the EntryIDs of subfolders that weren't there before (not in DictIds)
 				string	StrNewEntryID = MapifoldChildOfPFold.EntryID;
 				// A null DictIds treats every subfolder as new.
 				if ( DictIds == null || !DictIds.ContainsKey( StrNewEntryID ) )
-					Dict[ StrNewEntryID ] = true;
+					DictIdsNew[ StrNewEntryID ] = true;
 			}
 
 			Outlook.MAPIFolder	MapifoldBest = null;
@@ -251,7 +251,7 @@ namespace FolderMasterAddIn
 			///	The case we're trapping here is one where, for example, a folder "XYZ" ends up as "XYZ2" or similar
 			///	because the name was already taken.  The folder is accepted only if exactly one new subfolder matches
 			///	by name and item type.
-			foreach ( string SfoldEntryIDT in Dict.Keys )
+			foreach ( string SfoldEntryIDT in DictIdsNew.Keys )
 			{
 				MapifoldT = NsMapi.GetFolderFromID( SfoldEntryIDT, MapifoldParent.StoreID );
 				if ( FolderNameMatch( MapifoldT.Name, Fci.MStrName ) && MapifoldT.DefaultItemType == Fci.MItemtype )
@@ -296,7 +296,7 @@ namespace FolderMasterAddIn
 			// This allows 4 checks in total, with sleeps of 50, 200 and 800 ms between them, about
 			// 1.05 s at most.
 			int NTryLeft = 3;
-			int MSecSleepTimeXNTryLeft = 50;
+			int MSecSleepTime = 50;
 			while ( NTryLeft >= 0 )
 			{
 				if ( ( Mapifold.Parent as Outlook.MAPIFolder ).EntryID == IdParent )
@@ -307,8 +307,8 @@ namespace FolderMasterAddIn
 				if ( NTryLeft >= 0 )
 				{
 					///	Give Exchange/Outlook some latitude to complete the move
-					System.Threading.Thread.Sleep( MSecSleepTimeXNTryLeft );
-					MSecSleepTimeXNTryLeft *= 4;	///	Back-off strategy
+					System.Threading.Thread.Sleep( MSecSleepTime );
+					MSecSleepTime *= 4;	///	Back-off strategy
 				}
 			}
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Outlook;
-using NsMsOl = Microsoft.Office.Interop.Outlook;
 namespace FolderMasterAddIn {
     // This struct is used to store a pair of old and new IDs after any folder MAPI ID has changed due to a move command.
     // This changed folder ID will then be updated everywhere (undo objects and command values).
@@ -63,7 +62,7 @@ namespace FolderMasterAddIn {
         /// </summary>
         protected string MIdFoldParentTo;
         protected string MIdStoreTo;            // ID of the destination store
-        protected NsMsOl.NameSpace MNsMapi;
+        protected NameSpace MNsMapi;
         protected Foldop MFoldop;
         protected string MNameOrig;
         /// <summary>
@@ -93,7 +92,7 @@ namespace FolderMasterAddIn {
         /// be in the store with IdStoreTo.</param>
         /// <param name="IdStoreTo">The ID of the store the folder is being moved to</param>
         /// <param name="FoldopToDo">The folder manipulation operation to perform: move or copy</param>
-        public MoveEntireCmd(CmdProcess Cmdproc, NsMsOl.NameSpace NsMapi, 
+        public MoveEntireCmd(CmdProcess Cmdproc, NameSpace NsMapi, 
             string IdFoldTgt, string StrFoldTgtName, string IdFoldParentFrom, string IdStoreFrom, 
             string IdFoldParentTo, string IdStoreTo, Foldop FoldopToDo) {
             MIdFoldTgt = IdFoldTgt; MIdFoldParentFrom = IdFoldParentFrom; MIdStoreFrom = IdStoreFrom; MIdStoreTo = IdStoreTo;
@@ -178,16 +177,15 @@ namespace FolderMasterAddIn {
                 // Workaround if this happens: check if the top folder's parent is still the same, report that paste could not be done, and leave it: since the
                 // region has changed, undo will fail!
                 if (MFoldop == Foldop.FoldopCopy) {
-                    MAPIFolder iNewblah = FoldTgt.CopyTo(foldParentTo);
+                    MAPIFolder MapifoldCopied = FoldTgt.CopyTo(foldParentTo);
                     // A copy leaves the original with its ID, so no ReplaceIDs pair is recorded.
-                    MIdFoldTgtNew = iNewblah.EntryID;  // new 
+                    MIdFoldTgtNew = MapifoldCopied.EntryID;  // new 
                 }
                 else {
-                    MAPIFolder iNew = null;
                    // MoveTo may return the folder under a different EntryID than MIdFoldTgt.
-                   iNew = FoldTgt.MoveTo(foldParentTo);
+                   MAPIFolder MapifoldMoved = FoldTgt.MoveTo(foldParentTo);
                     // This if is a check to make sure the copy/move operation was successful.
-                    if (!FolderManagerUtils.CheckFolderParent(iNew, MIdFoldParentTo)) {   // It wasn't!
+                    if (!FolderManagerUtils.CheckFolderParent(MapifoldMoved, MIdFoldParentTo)) {   // It wasn't!
                         Progobserver.IncMinor(1);
                         errret.StrStatus =  "The folder" + ((MNameOrig != null && MNameOrig.Length > 0) ? (" '" + MNameOrig + "'") : "") 
                             + " could not be " + ((MFoldop == Foldop.FoldopCopy) ? "copied" : (MFoldop == Foldop.FoldopDelete) ? "deleted" : "moved") 
@@ -200,7 +198,7 @@ namespace FolderMasterAddIn {
                     }
                     // Recorded only after the parent check passes, so a failed move leaves nothing
                     // for UndoCmd to reverse.
-                    MIdFoldTgtNew = iNew.EntryID;  // new 
+                    MIdFoldTgtNew = MapifoldMoved.EntryID;  // new 
                     // Later commands and undo objects that still hold the old ID pick up the new
                     // one through ReplaceIDs(list). Example: pair (A, B); a later command with
                     // MIdFoldParentTo A then uses B.
@@ -209,17 +207,17 @@ namespace FolderMasterAddIn {
                     // will not fail but will leave unsuspecting users with an origin folder different than when this folder manip command was executed.
                     // But we can't update it yet because the changed chain will prevent the undo (executed just above in this function) from working!
                     // The compromise: just refresh a folder's children, but leave AFP_ChainChangedRegions (which influences undoability) where it is.
-                    StoreidEid iNewRefreshId = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
+                    StoreidEid SideidParentFrom = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
                     // The old parent lost a child. Temp commands never ask for a tree refresh.
-                    if(!Temp) DictIdsRefresh[iNewRefreshId] = true;  // refresh folder for move
+                    if(!Temp) DictIdsRefresh[SideidParentFrom] = true;  // refresh folder for move
                     // Passes the old location, the new parent and the new location, plus the
                     // replacement list.
                     MCmdproc.GetFolderChain().RefreshChains(new StoreidEid(MIdStoreFrom, MIdFoldTgt), new StoreidEid(MIdStoreTo, MIdFoldParentTo), new StoreidEid(MIdStoreTo, MIdFoldTgtNew), ListReplids);
                 }
                 // The destination parent gains a child for both copy and move, so it is refreshed
                 // in either case.
-                StoreidEid iNewRefresh = new StoreidEid(MIdStoreTo, MIdFoldParentTo);
-                if(!Temp) DictIdsRefresh[iNewRefresh] = true;  // refresh folder for move
+                StoreidEid SideidParentTo = new StoreidEid(MIdStoreTo, MIdFoldParentTo);
+                if(!Temp) DictIdsRefresh[SideidParentTo] = true;  // refresh folder for move
                 Progobserver.IncMinor(1);
                    
             } catch (System.Exception exc) {
@@ -275,11 +273,11 @@ namespace FolderMasterAddIn {
                 }
                 else {  // Move => move back
                     Progobserver.SetText("Moving folder '" + MNameOrig + "' back to '" + foldParentFrom.Name + "'");
-                    MAPIFolder iOld = FoldTgtNew.MoveTo(foldParentFrom);
+                    MAPIFolder MapifoldMovedBack = FoldTgtNew.MoveTo(foldParentFrom);
                     // This if is a check to make sure the copy/move operation was successful. Note it doesn't check that
                     // the parent folder is what we expect: that's because we could be undoing a folder move + rename 
                     // (in which case the intermediate folder ID == this folder ID, until the 2nd rename undo).
-                    if (!FolderManagerUtils.CheckFolderParent(iOld, MIdFoldParentFrom)) {   // It wasn't!
+                    if (!FolderManagerUtils.CheckFolderParent(MapifoldMovedBack, MIdFoldParentFrom)) {   // It wasn't!
                         Progobserver.IncMinor(1);
                         errret.StrStatus = "The folder" + ((MNameOrig != null && MNameOrig.Length > 0) ? (" '" + MNameOrig + "'") : "") + " could not be " + ((MFoldop == Foldop.FoldopCopy) ? "copied back" 
                             : ((MFoldop == Foldop.FoldopDelete) ? "deleted" : "moved back")) 
@@ -291,21 +289,21 @@ namespace FolderMasterAddIn {
                     }
                     // MIdFoldTgt takes the folder's current ID, so a later DoCmd moves the folder
                     // that actually exists.
-                    MIdFoldTgt = iOld.EntryID;
+                    MIdFoldTgt = MapifoldMovedBack.EntryID;
                     // Writes back the name captured in DoCmd, and only when it differs.
-                    if (iOld.Name != MNameOrig) iOld.Name = MNameOrig; // restore the original name
+                    if (MapifoldMovedBack.Name != MNameOrig) MapifoldMovedBack.Name = MNameOrig; // restore the original name
                     // Records the reverse pair (new to old) when the move back changed the ID
                     // again.
                     if(MIdFoldTgt != MIdFoldTgtNew) ListReplids.Add(new ReplaceIDs(MIdFoldTgtNew, MIdFoldTgt));
                     MCmdproc.GetFolderChain().RefreshChains(new StoreidEid(MIdStoreTo, MIdFoldTgtNew), 
                         new StoreidEid(MIdStoreFrom, MIdFoldParentFrom), new StoreidEid(MIdStoreFrom, MIdFoldTgt), ListReplids);
-                    StoreidEid iNewRefreshId = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
-                    if(!Temp) DictIdsRefresh[iNewRefreshId] = true;  // refresh folder for move
+                    StoreidEid SideidParentFrom = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
+                    if(!Temp) DictIdsRefresh[SideidParentFrom] = true;  // refresh folder for move
                 }
                 // The destination parent loses the copy or the moved folder, so it is refreshed in
                 // both cases.
-                StoreidEid iOldRefresh = new StoreidEid(MIdStoreTo, MIdFoldParentTo);
-                if(!Temp) DictIdsRefresh[iOldRefresh] = true;  // refresh folder for move
+                StoreidEid SideidParentTo = new StoreidEid(MIdStoreTo, MIdFoldParentTo);
+                if(!Temp) DictIdsRefresh[SideidParentTo] = true;  // refresh folder for move
                 Progobserver.IncMinor(1);
 
             } catch (System.Exception exc) {
@@ -342,11 +340,11 @@ namespace FolderMasterAddIn {
             // Pairs are applied in list order, so chained changes follow through. Example: with
             // MIdFoldTgt A and pairs (A, B), (B, C), the result is C. Store IDs are never
             // replaced.
-            foreach (ReplaceIDs iCounter in ListReplids) {
-                if (iCounter.IdOld == MIdFoldParentTo) MIdFoldParentTo = iCounter.IdNew;
-                if(iCounter.IdOld == MIdFoldParentFrom) MIdFoldParentFrom = iCounter.IdNew;
-                if(iCounter.IdOld == MIdFoldTgt) MIdFoldTgt = iCounter.IdNew;
-                if(iCounter.IdOld == MIdFoldTgtNew) MIdFoldTgtNew = iCounter.IdNew;
+            foreach (ReplaceIDs Replid in ListReplids) {
+                if (Replid.IdOld == MIdFoldParentTo) MIdFoldParentTo = Replid.IdNew;
+                if(Replid.IdOld == MIdFoldParentFrom) MIdFoldParentFrom = Replid.IdNew;
+                if(Replid.IdOld == MIdFoldTgt) MIdFoldTgt = Replid.IdNew;
+                if(Replid.IdOld == MIdFoldTgtNew) MIdFoldTgtNew = Replid.IdNew;
             }
         }
         // Return the undo folder manip corresponding to this folder manip (where it's doable: only one for FoldopMove).

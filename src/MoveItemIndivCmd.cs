@@ -88,10 +88,9 @@ namespace FolderMasterAddIn
                 MAPIFolder FoldParTo =
                     MNsMapi.GetFolderFromID(MIdFoldParentTo, MIdStoreTo);
                 MAPIFolder FoldCreated = null;
-                Foldop FoldopToDo = MFoldop;
                 // A delete needs no destination folder, so FoldCreated stays null and MoveCopyItem
                 // never uses it on that path.
-                if (FoldParTo != null && FoldopToDo != Foldop.FoldopDelete)
+                if (FoldParTo != null && MFoldop != Foldop.FoldopDelete)
                 {
                     MAPIFolderWrap mapifoldparwrap =
                         new MAPIFolderWrap(FoldParTo, MNsMapi);
@@ -147,7 +146,7 @@ namespace FolderMasterAddIn
                     //  making it impractical to cache them (Moving an item removes
                     //  it from the collection, so if we're moving get the first one
                     //  of those not yet tried, after any that could not be moved)
-                    object obVal = FoldFrom.Items[(FoldopToDo==Foldop.FoldopCopy)?
+                    object obVal = FoldFrom.Items[(MFoldop==Foldop.FoldopCopy)?
                                                   (i+1):
                                                   (FoldFrom.Items.Count-(NumberMinors-i)+1)];
                     if (!MoveCopyItem(obVal, FoldCreated, MFoldop))
@@ -158,7 +157,7 @@ namespace FolderMasterAddIn
                     }
                     Progobserver.IncMinor(1);
                     Progobserver.SetText (
-                        ((FoldopToDo==Foldop.FoldopCopy)? "Copied " : 
+                        ((MFoldop==Foldop.FoldopCopy)? "Copied " : 
                             (MFoldop==Foldop.FoldopMove)? "Moved " : "Deleted ")
                         + (i + 1).ToString() + " of " + NumberMinors.ToString()
                         + " " + ((NumberMinors==1)?"item ":"items ")
@@ -255,14 +254,14 @@ namespace FolderMasterAddIn
             {
                 MBSucceeded = false;
 
-                MAPIFolder FoldTmp1;
-                MAPIFolder FoldTmp0;
-                // FoldTmp1 is the folder DoCmd created, under the id DoCmd updated. FoldTmp0 is
+                MAPIFolder FoldCreated;
+                MAPIFolder FoldFrom;
+                // FoldCreated is the folder DoCmd created, under the id DoCmd updated. FoldFrom is
                 // the original folder the items came from.
-                FoldTmp1 = MNsMapi.GetFolderFromID(MIdFoldTgtNew, MIdStoreTo);
-                FoldTmp0 = MNsMapi.GetFolderFromID(MIdFoldTgt, MIdStoreFrom);
+                FoldCreated = MNsMapi.GetFolderFromID(MIdFoldTgtNew, MIdStoreTo);
+                FoldFrom = MNsMapi.GetFolderFromID(MIdFoldTgt, MIdStoreFrom);
 
-                NumberMinors = FoldTmp1.Items.Count;
+                NumberMinors = FoldCreated.Items.Count;
                 // Returning here leaves MBSucceeded false and errret with no status, and the
                 // created folder is not removed.
                 if (MFoldop == Foldop.FoldopDelete && NumberMinors > 0)
@@ -280,7 +279,7 @@ namespace FolderMasterAddIn
 
                 Progobserver.SetNumMinor (NumberMinors);
                 // Only a move brings items back. Inside this branch MFoldop is Move, so the index
-                // is that of the first item not yet tried: each item moved back leaves FoldTmp1,
+                // is that of the first item not yet tried: each item moved back leaves FoldCreated,
                 // one that failed may stay, and the last NumberMinors - j are still to come.
                 if (MFoldop == Foldop.FoldopMove)
                 {
@@ -288,10 +287,10 @@ namespace FolderMasterAddIn
                     {
                         if (Checkcancel.CheckCancel())
                             return errret;
-                        object obVal = FoldTmp1.Items[(MFoldop==Foldop.FoldopCopy)?
+                        object obVal = FoldCreated.Items[(MFoldop==Foldop.FoldopCopy)?
                                                          (j+1):
-                                                         (FoldTmp1.Items.Count-(NumberMinors-j)+1)];
-                        if (!MoveCopyItem(obVal, FoldTmp0, MFoldop))
+                                                         (FoldCreated.Items.Count-(NumberMinors-j)+1)];
+                        if (!MoveCopyItem(obVal, FoldFrom, MFoldop))
                         {
                             bok = false;
                             string itemtitle = GetItemTitle(obVal);
@@ -301,7 +300,7 @@ namespace FolderMasterAddIn
                         Progobserver.SetText("Restored " + (j + 1).ToString()
                         + " of " + NumberMinors.ToString()
                         + " " + ((NumberMinors==1)?"item ":"items ")
-                        + "for folder '" + FoldTmp1.Name + "'");
+                        + "for folder '" + FoldCreated.Name + "'");
                         
                     }
                 }
@@ -316,18 +315,18 @@ namespace FolderMasterAddIn
                 if(bok)
                 {
                     MAPIFolderWrap mapifoldwrap =
-                        new MAPIFolderWrap(FoldTmp1, MNsMapi);
+                        new MAPIFolderWrap(FoldCreated, MNsMapi);
                     // The key is built before Delete, since the deleted folder's StoreID and
                     // EntryID may no longer be readable afterwards.
-                    StoreidEid storeideid = new StoreidEid(FoldTmp1.StoreID,
-                                                           FoldTmp1.EntryID);
+                    StoreidEid storeideid = new StoreidEid(FoldCreated.StoreID,
+                                                           FoldCreated.EntryID);
                     mapifoldwrap.Delete(true);
-                    StoreidEid storeideid2 = new StoreidEid(MIdStoreTo,
-                                                            MIdFoldParentTo);
+                    StoreidEid storeideidparent = new StoreidEid(MIdStoreTo,
+                                                                 MIdFoldParentTo);
                     // The destination parent has lost a child, so it is refreshed. The deleted
                     // folder is dropped from the refresh set so that nothing tries to refresh a
                     // folder that no longer exists.
-                    DictIdsRefresh[storeideid2] = true;
+                    DictIdsRefresh[storeideidparent] = true;
                     DictIdsRefresh.Remove(storeideid);
                 }                
             }
@@ -427,14 +426,14 @@ namespace FolderMasterAddIn
                             mi.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = mi.EntryID;
+                            string entidorig = mi.EntryID;
                             // In Outlook, the first Delete on an item outside Deleted Items moves
                             // it there. The item is then looked up again by its old EntryID in the
                             // source store and deleted a second time if found. Anything the lookup
                             // throws lands in the outer catch, and the item counts as failed.
                             mi.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            mi = (MailItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            mi = (MailItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (mi != null)
                                 mi.Delete();
                         }
@@ -457,10 +456,10 @@ namespace FolderMasterAddIn
                             ai.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = ai.EntryID;
+                            string entidorig = ai.EntryID;
                             ai.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            ai = (AppointmentItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            ai = (AppointmentItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (ai != null)
                                 ai.Delete();
                         }
@@ -483,10 +482,10 @@ namespace FolderMasterAddIn
                             ci.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = ci.EntryID;
+                            string entidorig = ci.EntryID;
                             ci.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            ci = (ContactItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            ci = (ContactItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (ci != null)
                                 ci.Delete();
                         }
@@ -510,10 +509,10 @@ namespace FolderMasterAddIn
                             dli.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = dli.EntryID;
+                            string entidorig = dli.EntryID;
                             dli.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            dli = (DistListItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            dli = (DistListItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (dli != null)
                                 dli.Delete();
                         }
@@ -537,10 +536,10 @@ namespace FolderMasterAddIn
                             ji.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = ji.EntryID;
+                            string entidorig = ji.EntryID;
                             ji.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            ji = (JournalItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            ji = (JournalItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (ji != null)
                                 ji.Delete();
                         }
@@ -564,10 +563,10 @@ namespace FolderMasterAddIn
                             mei.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = mei.EntryID;
+                            string entidorig = mei.EntryID;
                             mei.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            mei = (MeetingItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            mei = (MeetingItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (mei != null)
                                 mei.Delete();
                         }
@@ -601,7 +600,7 @@ namespace FolderMasterAddIn
                                 string idfoldsrc = ((MAPIFolder)ni.Parent).EntryID;
                                 string idstoresrc = ((MAPIFolder)ni.Parent).StoreID;
 
-                                NoteItem ninew2 = (NoteItem)(ni.Move(MapifoldDest));
+                                NoteItem nimoved = (NoteItem)(ni.Move(MapifoldDest));
                                 // Any error from this cleanup is swallowed, so the move is still
                                 // reported as a success even when the leftover note could not be
                                 // found or removed.
@@ -622,7 +621,7 @@ namespace FolderMasterAddIn
                                         //  new item isn't in the same parent
                                         //  folder, and hasn't got the same id
                                         if (idfoldsrc != MapifoldDest.EntryID &&
-                                            ninew2.EntryID != idnotesrc)
+                                            nimoved.EntryID != idnotesrc)
                                         {
                                             // Deletes only when three things hold: the original is
                                             // still in the source folder, the destination is a
@@ -644,10 +643,10 @@ namespace FolderMasterAddIn
                             }
                             else
                             {
-                                string entidnew = ni.EntryID;
+                                string entidorig = ni.EntryID;
                                 ni.Delete();
                                 //Deleted, so may not be accessible from MIdF
-                                ni = (NoteItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                                ni = (NoteItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                                 if (ni != null)
                                     ni.Delete();
                             }
@@ -672,10 +671,10 @@ namespace FolderMasterAddIn
                             pi.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = pi.EntryID;
+                            string entidorig = pi.EntryID;
                             pi.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            pi = (PostItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            pi = (PostItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (pi != null)
                                 pi.Delete();
                         }
@@ -699,10 +698,10 @@ namespace FolderMasterAddIn
                             ri.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = ri.EntryID;
+                            string entidorig = ri.EntryID;
                             ri.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            ri = (RemoteItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            ri = (RemoteItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (ri != null)
                                 ri.Delete();
                         }
@@ -726,10 +725,10 @@ namespace FolderMasterAddIn
                             rpi.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = rpi.EntryID;
+                            string entidorig = rpi.EntryID;
                             rpi.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            rpi = (ReportItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            rpi = (ReportItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (rpi != null)
                                 rpi.Delete();
                         }
@@ -753,10 +752,10 @@ namespace FolderMasterAddIn
                             ti.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = ti.EntryID;
+                            string entidorig = ti.EntryID;
                             ti.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            ti = (TaskItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            ti = (TaskItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (ti != null)
                                 ti.Delete();
                         }
@@ -780,10 +779,10 @@ namespace FolderMasterAddIn
                             trai.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = trai.EntryID;
+                            string entidorig = trai.EntryID;
                             trai.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            trai =  (TaskRequestAcceptItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            trai =  (TaskRequestAcceptItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (trai != null)
                                 trai.Delete();
                         }
@@ -806,10 +805,10 @@ namespace FolderMasterAddIn
                             tdi.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = tdi.EntryID;
+                            string entidorig = tdi.EntryID;
                             tdi.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            tdi = (TaskRequestDeclineItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            tdi = (TaskRequestDeclineItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (tdi != null)
                                 tdi.Delete();
                         }
@@ -833,10 +832,10 @@ namespace FolderMasterAddIn
                             tri.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = tri.EntryID;
+                            string entidorig = tri.EntryID;
                             tri.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            tri = (TaskRequestItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            tri = (TaskRequestItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (tri != null)
                                 tri.Delete();
                         }
@@ -860,10 +859,10 @@ namespace FolderMasterAddIn
                             tui.Move (MapifoldDest);
                         else
                         {
-                            string entidnew = tui.EntryID;
+                            string entidorig = tui.EntryID;
                             tui.Delete();
                             //Deleted, so may not be accessible from MIdF
-                            tui = (TaskRequestUpdateItem)MNsMapi.GetItemFromID(entidnew, MIdStoreFrom);
+                            tui = (TaskRequestUpdateItem)MNsMapi.GetItemFromID(entidorig, MIdStoreFrom);
                             if (tui != null)
                                 tui.Delete();
                         }
@@ -945,9 +944,9 @@ namespace FolderMasterAddIn
             {
                 int icntnullexcl = 0;
 
-                for (int qq = 0; qq < ListStrFailedItems.Count; qq++)
+                for (int i = 0; i < ListStrFailedItems.Count; i++)
                 {
-                    if (ListStrFailedItems[qq] != null && ListStrFailedItems[qq].Length > 0)
+                    if (ListStrFailedItems[i] != null && ListStrFailedItems[i].Length > 0)
                     {
                         // The first title starts the line with its prefix, and later ones are
                         // joined by commas.
@@ -955,7 +954,7 @@ namespace FolderMasterAddIn
                             strAppend += ", ";
                         else
                             strAppend = "\r\n    Including the following: ";
-                        strAppend += "\"" + ListStrFailedItems[qq] + "\"";
+                        strAppend += "\"" + ListStrFailedItems[i] + "\"";
                         icntnullexcl++;
 
                         if (icntnullexcl >= 4)

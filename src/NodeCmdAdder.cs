@@ -36,7 +36,6 @@ namespace FolderMasterAddIn {
         }
         // Return true if able to complete processing of this node, and need to process child nodes.
         public bool Process() {
-            bool BRet = true;
             if (MNode.Checked) {
                 MCmdproc.CheckFoldersChanged(MNode);
             }
@@ -100,7 +99,7 @@ namespace FolderMasterAddIn {
                 MCmdproc.Progobsholder().IncMinor(1);
             }
             // Always true as written, so child nodes are always processed.
-            return BRet;
+            return true;
         }
         protected NameSpace NsMapi() {
             return MCmdproc.NsMapi();
@@ -176,11 +175,11 @@ namespace FolderMasterAddIn {
             if (NodeParent.Parent != null) {
                 NodeParent = NodeParent.Parent;
             }
-            NodeInfo Nodeimfodest  = NodeParent.Tag as NodeInfo;
-            MAPIFolder FolderDest = Nodeimfodest.MAPIFolder(NsMapi());
-            foreach (MAPIFolder Folderbak in ListMapifold) {
-              MCmdproc.AddToListFoldcmd(new MoveEntireCmd(MCmdproc, NsMapi(), Folderbak.EntryID, Folderbak.Name,
-                   ((MAPIFolder)Folderbak.Parent).EntryID, Folderbak.StoreID, 
+            NodeInfo Nodeinfodest = NodeParent.Tag as NodeInfo;
+            MAPIFolder FolderDest = Nodeinfodest.MAPIFolder(NsMapi());
+            foreach (MAPIFolder MapifoldToMove in ListMapifold) {
+              MCmdproc.AddToListFoldcmd(new MoveEntireCmd(MCmdproc, NsMapi(), MapifoldToMove.EntryID, MapifoldToMove.Name,
+                   ((MAPIFolder)MapifoldToMove.Parent).EntryID, MapifoldToMove.StoreID, 
                    FolderDest.EntryID, FolderDest.StoreID, Foldop.FoldopMove));
             }
         }
@@ -193,7 +192,7 @@ namespace FolderMasterAddIn {
             if (MIdis != CmdProcess.InDeletedItemsState.Unknown) {
                 return MIdis == CmdProcess.InDeletedItemsState.In;
             }
-            MAPIFolder MapifoldParentT = MapifoldParent();
+            MapifoldParent();
             return MIdis == CmdProcess.InDeletedItemsState.In;
         }
     }

@@ -134,9 +134,9 @@ namespace FolderMasterAddIn
         public void RefreshNodes(Dictionary<StoreidEid, bool> DictIds, bool BExpandRefreshedNodes, 
           IFolderManagerProgressObserver Progobs)
         { 
-          Dictionary<StoreidEid, bool>.KeyCollection KeysTreenodes = DictIds.Keys;
-          if (Progobs != null) Progobs.SetNumMinor(KeysTreenodes.Count);
-          foreach (StoreidEid Sideid in KeysTreenodes)
+          Dictionary<StoreidEid, bool>.KeyCollection KeysSideid = DictIds.Keys;
+          if (Progobs != null) Progobs.SetNumMinor(KeysSideid.Count);
+          foreach (StoreidEid Sideid in KeysSideid)
           { TreeNode Treenode = TreeNodeFromIds(Sideid);
             if (Treenode != null)
             { if (!RefreshNode(Treenode, BExpandRefreshedNodes, 0, 1, true))
@@ -221,7 +221,7 @@ namespace FolderMasterAddIn
           TreeNodeCollection TnodecolChildren = NodeT != null ? NodeT.Nodes : MTreeview.Nodes;
 
           // List of folders represented by children nodes of this node
-          Dictionary<StoreidEid, bool> DictOairChildrenInTree = new Dictionary<StoreidEid, bool>();
+          Dictionary<StoreidEid, bool> DictSideidChildMatched = new Dictionary<StoreidEid, bool>();
           bool BAllChildrenRead = false;
           // A value of false means no tree node matches that folder yet. The pass over existing
           // nodes sets it to true, and folders still false afterwards become new nodes.
@@ -230,10 +230,10 @@ namespace FolderMasterAddIn
             foreach (MAPIFolder Mapifoldsub in FoldsChildren)
             { // Check entry ids since sometimes returned items were duplicated by the api and it crashed:
               StoreidEid Sideid = new StoreidEid(Mapifoldsub.StoreID, Mapifoldsub.EntryID);
-              if (DictOairChildrenInTree.ContainsKey(Sideid))
+              if (DictSideidChildMatched.ContainsKey(Sideid))
                 OFMDbg.Log(OFMDbg.LogLevel.LoglevDbg, "Detected duplicate eid for folder " + Mapifoldsub.Name + "(" + Mapifoldsub.StoreID + ", " + Mapifoldsub.EntryID + ") ignoring...");
               else
-              { DictOairChildrenInTree.Add(new StoreidEid(Mapifoldsub.StoreID, Mapifoldsub.EntryID), false);
+              { DictSideidChildMatched.Add(new StoreidEid(Mapifoldsub.StoreID, Mapifoldsub.EntryID), false);
                 // Each subfolder COM object is released as soon as its ids are copied, and a
                 // collection is forced so Outlook references don't pile up during long
                 // enumerations.
@@ -255,7 +255,7 @@ namespace FolderMasterAddIn
             if (Comex != null && (Comex.ErrorCode & 0xFFFF) == 773) MBGotTooManyItemsError = true;
             // If nothing was collected at the top level, the refresh of the top level ends here.
             if (!MBContinueToRecurseOnError 
-            || (NodeT == null && DictOairChildrenInTree.Count == 0)) return false; // Top level exceptions should be final so we don't create random top-level folders in the case of a COM error
+            || (NodeT == null && DictSideidChildMatched.Count == 0)) return false; // Top level exceptions should be final so we don't create random top-level folders in the case of a COM error
           }
           
           // Get rid of Mapifold (deleted folder) before we refresh any subnodes that might call Folds.Refresh() and throw COMException if referencing a deleted folder
@@ -268,7 +268,7 @@ namespace FolderMasterAddIn
           { MAPIFolder MapiChild = (Treenodechild.Tag as NodeInfo).MAPIFolder(MNsMapi);
             // A node is dropped if its folder can't be resolved or, when every subfolder was read,
             // is no longer among the parent's subfolders, compared by the store id and entry id pair.
-            if (MapiChild == null || BAllChildrenRead && !DictOairChildrenInTree
+            if (MapiChild == null || BAllChildrenRead && !DictSideidChildMatched
                 .ContainsKey(new StoreidEid(MapiChild.StoreID, MapiChild.EntryID)))
             { ListDeleted.Add(Treenodechild); // Prepare it for deletion
               if (MapiChild != null) {    ReleaseComObject(MapiChild);
@@ -278,7 +278,7 @@ namespace FolderMasterAddIn
             { SetNodeTextFromFold(Treenodechild, MapiChild);
               (Treenodechild.Tag as NodeInfo).ResetItemCounts();
               // Marks the folder as matched so the add pass below skips it.
-              DictOairChildrenInTree[new StoreidEid(MapiChild.StoreID, MapiChild.EntryID)] = true;
+              DictSideidChildMatched[new StoreidEid(MapiChild.StoreID, MapiChild.EntryID)] = true;
               ReleaseComObject(MapiChild);
               MapiChild = null;
               // Refreshes child, but doesn't recurse to its children since it might have new children we haven't created yet
@@ -298,9 +298,9 @@ namespace FolderMasterAddIn
           }
 
           // Check if any folders need to be added as new nodes
-          bool BManyChildren = DictOairChildrenInTree.Count > 100;
+          bool BManyChildren = DictSideidChildMatched.Count > 100;
           int NFoldsProcessed = 0;
-          foreach (KeyValuePair<StoreidEid, bool> Kvp in DictOairChildrenInTree)
+          foreach (KeyValuePair<StoreidEid, bool> Kvp in DictSideidChildMatched)
           { if (!Kvp.Value)
             { MAPIFolder MapiChild = MNsMapi.GetFolderFromID(Kvp.Key.IdEntry, Kvp.Key.IdStore);
               // Returning here leaves the remaining new folders unadded and skips the deletion
@@ -352,8 +352,8 @@ namespace FolderMasterAddIn
               { (TreenodeNew.Tag as NodeInfo).NoAutoCheckSubfolds = true;
                 // The flag is copied to every ancestor up to the root, so no enclosing node checks
                 // subfolders automatically either.
-                for (TreeNode Temptnode = TreenodeNew.Parent; Temptnode != null; Temptnode = Temptnode.Parent)
-                { (Temptnode.Tag as NodeInfo).NoAutoCheckSubfolds = true; }
+                for (TreeNode NodeAncestor = TreenodeNew.Parent; NodeAncestor != null; NodeAncestor = NodeAncestor.Parent)
+                { (NodeAncestor.Tag as NodeInfo).NoAutoCheckSubfolds = true; }
               }
 
               BAdded = true;
@@ -395,11 +395,11 @@ namespace FolderMasterAddIn
 
           // An entry is removed only while it still points at this node, so a node registered
           // under the same ids afterwards is kept.
-          foreach (TreeNode Temptnode in ListDeleted)
-          { StoreidEid Sideid = (Temptnode.Tag as NodeInfo).StoreidEid();
-            if (MDictIdsNode.ContainsKey(Sideid) && MDictIdsNode[Sideid] == Temptnode)
+          foreach (TreeNode NodeDeleted in ListDeleted)
+          { StoreidEid Sideid = (NodeDeleted.Tag as NodeInfo).StoreidEid();
+            if (MDictIdsNode.ContainsKey(Sideid) && MDictIdsNode[Sideid] == NodeDeleted)
               MDictIdsNode.Remove(Sideid);
-            Temptnode.Remove();
+            NodeDeleted.Remove();
             BAdded = true; // Can notify the user
           }
 
@@ -560,9 +560,9 @@ namespace FolderMasterAddIn
         { if (!MLimbkt1Min.CanDoAction() || !MLimbkt10Min.CanDoAction()) return; // Too many actions waiting already
           MAPIFolder MapifoldDeletedItems = MNsMapi.GetDefaultFolder(OlDefaultFolders.olFolderDeletedItems);
             // We don't know the id of the folder that was removed so refresh in a way we hope will catch the problem:
-          TreeNode TreenodeGlobalParent = TreeNodeFromIds(new StoreidEid(MapifoldDeletedItems.StoreID, MapifoldDeletedItems.EntryID));
+          TreeNode TreenodeDeletedItems = TreeNodeFromIds(new StoreidEid(MapifoldDeletedItems.StoreID, MapifoldDeletedItems.EntryID));
           DateTime DtStart = DateTime.Now;
-          RefreshNode(TreenodeGlobalParent, false, 0, 1);
+          RefreshNode(TreenodeDeletedItems, false, 0, 1);
           MLimbkt1Min.DidAction();
           MLimbkt10Min.DidAction();
           if ((DateTime.Now - DtStart).TotalSeconds > 10) MLimbkt10Min.FillBucket(); // Had to wait 10s or more... pause longer
