@@ -28,7 +28,7 @@ namespace FolderMasterAddIn
         private System.Windows.Forms.Label labelStep1ClickNext;
         private System.Windows.Forms.Label labelStep1ShouldAppear;
         private System.Windows.Forms.GroupBox groupBoxStep2;
-        private System.Windows.Forms.PictureBox pictureBoxStep3;
+        private System.Windows.Forms.PictureBox pictureBoxStep2;
         private System.Windows.Forms.Label labelStep2Intro;
         private System.Windows.Forms.Label labelStep2Click;
         private System.Windows.Forms.Label labelStep2;
@@ -36,7 +36,7 @@ namespace FolderMasterAddIn
         private System.Windows.Forms.Button buttonStep2Open;
         private System.Windows.Forms.Label labelStep2Default;
         private System.Windows.Forms.GroupBox groupBoxStep3;
-        private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.PictureBox pictureBoxStep3;
         private System.Windows.Forms.Label labelStep3Intro;
         private System.Windows.Forms.Label labelStep3c;
         private System.Windows.Forms.Label labelStep3a;
@@ -82,14 +82,14 @@ namespace FolderMasterAddIn
             this.buttonNext = new System.Windows.Forms.Button();
             this.groupBoxStep2 = new System.Windows.Forms.GroupBox();
             this.buttonStep2Open = new System.Windows.Forms.Button();
-            this.pictureBoxStep3 = new System.Windows.Forms.PictureBox();
+            this.pictureBoxStep2 = new System.Windows.Forms.PictureBox();
             this.labelStep2Intro = new System.Windows.Forms.Label();
             this.labelStep2Default = new System.Windows.Forms.Label();
             this.labelStep2Click = new System.Windows.Forms.Label();
             this.labelStep2 = new System.Windows.Forms.Label();
             this.labelStep2HdrText = new System.Windows.Forms.Label();
             this.groupBoxStep3 = new System.Windows.Forms.GroupBox();
-            this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.pictureBoxStep3 = new System.Windows.Forms.PictureBox();
             this.labelStep3Intro = new System.Windows.Forms.Label();
             this.labelStep3c = new System.Windows.Forms.Label();
             this.labelStep3b = new System.Windows.Forms.Label();
@@ -110,9 +110,9 @@ namespace FolderMasterAddIn
             this.groupBoxStep1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep1)).BeginInit();
             this.groupBoxStep2.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep2)).BeginInit();
             this.groupBoxStep3.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep3)).BeginInit();
             this.groupBoxStep4.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep4)).BeginInit();
             this.SuspendLayout();
@@ -240,7 +240,7 @@ namespace FolderMasterAddIn
             // groupBoxStep2
             // 
             this.groupBoxStep2.Controls.Add(this.buttonStep2Open);
-            this.groupBoxStep2.Controls.Add(this.pictureBoxStep3);
+            this.groupBoxStep2.Controls.Add(this.pictureBoxStep2);
             this.groupBoxStep2.Controls.Add(this.labelStep2Intro);
             this.groupBoxStep2.Controls.Add(this.labelStep2Default);
             this.groupBoxStep2.Controls.Add(this.labelStep2Click);
@@ -262,14 +262,14 @@ namespace FolderMasterAddIn
             this.buttonStep2Open.UseVisualStyleBackColor = true;
             this.buttonStep2Open.Click += new System.EventHandler(this.buttonStep2Open_Click);
             // 
-            // pictureBoxStep3
+            // pictureBoxStep2
             // 
-            this.pictureBoxStep3.Image = global::FolderMasterAddIn.Properties.Resources.transfer_from_step2;
-            this.pictureBoxStep3.Location = new System.Drawing.Point(9, 62);
-            this.pictureBoxStep3.Name = "pictureBoxStep3";
-            this.pictureBoxStep3.Size = new System.Drawing.Size(150, 130);
-            this.pictureBoxStep3.TabIndex = 5;
-            this.pictureBoxStep3.TabStop = false;
+            this.pictureBoxStep2.Image = global::FolderMasterAddIn.Properties.Resources.transfer_from_step2;
+            this.pictureBoxStep2.Location = new System.Drawing.Point(9, 62);
+            this.pictureBoxStep2.Name = "pictureBoxStep2";
+            this.pictureBoxStep2.Size = new System.Drawing.Size(150, 130);
+            this.pictureBoxStep2.TabIndex = 5;
+            this.pictureBoxStep2.TabStop = false;
             // 
             // labelStep2Intro
             // 
@@ -321,7 +321,7 @@ namespace FolderMasterAddIn
             // 
             // groupBoxStep3
             // 
-            this.groupBoxStep3.Controls.Add(this.pictureBox2);
+            this.groupBoxStep3.Controls.Add(this.pictureBoxStep3);
             this.groupBoxStep3.Controls.Add(this.labelStep3Intro);
             this.groupBoxStep3.Controls.Add(this.labelStep3c);
             this.groupBoxStep3.Controls.Add(this.labelStep3b);
@@ -335,14 +335,14 @@ namespace FolderMasterAddIn
             this.groupBoxStep3.TabStop = false;
             this.groupBoxStep3.Text = "Select Folders (3 of 4)";
             // 
-            // pictureBox2
+            // pictureBoxStep3
             // 
-            this.pictureBox2.Image = global::FolderMasterAddIn.Properties.Resources.transfer_from_step3;
-            this.pictureBox2.Location = new System.Drawing.Point(9, 70);
-            this.pictureBox2.Name = "pictureBox2";
-            this.pictureBox2.Size = new System.Drawing.Size(150, 130);
-            this.pictureBox2.TabIndex = 5;
-            this.pictureBox2.TabStop = false;
+            this.pictureBoxStep3.Image = global::FolderMasterAddIn.Properties.Resources.transfer_from_step3;
+            this.pictureBoxStep3.Location = new System.Drawing.Point(9, 70);
+            this.pictureBoxStep3.Name = "pictureBoxStep3";
+            this.pictureBoxStep3.Size = new System.Drawing.Size(150, 130);
+            this.pictureBoxStep3.TabIndex = 5;
+            this.pictureBoxStep3.TabStop = false;
             // 
             // labelStep3Intro
             // 
@@ -537,9 +537,9 @@ namespace FolderMasterAddIn
             this.groupBoxStep1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep1)).EndInit();
             this.groupBoxStep2.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep2)).EndInit();
             this.groupBoxStep3.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep3)).EndInit();
             this.groupBoxStep4.ResumeLayout(false);
             this.groupBoxStep4.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStep4)).EndInit();
@@ -648,8 +648,7 @@ namespace FolderMasterAddIn
             {
                 buttonNext.Enabled = false; //Wait for copy to be clicked
 
-                string StrPST = MOfmapp.DefaultStoreFold();
-                labelStep4DefaultPST.Text = StrPST;
+                labelStep4DefaultPST.Text = MOfmapp.DefaultStoreFold();
 
                 buttonNext.Text = "&Close";
 

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Op = Microsoft.Office.Interop.Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using Office = Microsoft.Office.Core;
 using System.Drawing;
 using stdole;
@@ -15,14 +15,14 @@ namespace FolderMasterAddIn
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Label labelChoose;
 		private System.Windows.Forms.Button buttonTransferTo;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label labelTo;
 		private System.Windows.Forms.Label labelFrom;
 		private System.Windows.Forms.Button buttonTransferFrom;
 		private System.Windows.Forms.GroupBox groupBoxTo;
 		private System.Windows.Forms.GroupBox groupBoxFrom;
 		private System.Windows.Forms.Button buttonCancel;
-		private System.Windows.Forms.PictureBox pictureBox1;
-		private System.Windows.Forms.PictureBox pictureBox2;
+		private System.Windows.Forms.PictureBox pictureBoxTo;
+		private System.Windows.Forms.PictureBox pictureBoxFrom;
 		private System.Windows.Forms.LinkLabel linkLabelGmail;
 		private System.Windows.Forms.Label labelGmail;
 
@@ -66,20 +66,20 @@ namespace FolderMasterAddIn
 			{
 			this.labelChoose = new System.Windows.Forms.Label();
 			this.buttonTransferTo = new System.Windows.Forms.Button();
-			this.label2 = new System.Windows.Forms.Label();
+			this.labelTo = new System.Windows.Forms.Label();
 			this.labelFrom = new System.Windows.Forms.Label();
 			this.buttonTransferFrom = new System.Windows.Forms.Button();
 			this.groupBoxTo = new System.Windows.Forms.GroupBox();
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.pictureBoxTo = new System.Windows.Forms.PictureBox();
 			this.groupBoxFrom = new System.Windows.Forms.GroupBox();
-			this.pictureBox2 = new System.Windows.Forms.PictureBox();
+			this.pictureBoxFrom = new System.Windows.Forms.PictureBox();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.linkLabelGmail = new System.Windows.Forms.LinkLabel();
 			this.labelGmail = new System.Windows.Forms.Label();
 			this.groupBoxTo.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBoxTo)).BeginInit();
 			this.groupBoxFrom.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBoxFrom)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// labelChoose
@@ -100,13 +100,13 @@ namespace FolderMasterAddIn
 			this.buttonTransferTo.Text = "Transfer &To...";
 			this.buttonTransferTo.UseVisualStyleBackColor = true;
 			// 
-			// label2
+			// labelTo
 			// 
-			this.label2.Location = new System.Drawing.Point(75, 49);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(240, 30);
-			this.label2.TabIndex = 0;
-			this.label2.Text = "Choose this if you want to move folders from this machine to Outlook on another machine.";
+			this.labelTo.Location = new System.Drawing.Point(75, 49);
+			this.labelTo.Name = "labelTo";
+			this.labelTo.Size = new System.Drawing.Size(240, 30);
+			this.labelTo.TabIndex = 0;
+			this.labelTo.Text = "Choose this if you want to move folders from this machine to Outlook on another machine.";
 			// 
 			// labelFrom
 			// 
@@ -128,9 +128,9 @@ namespace FolderMasterAddIn
 			// 
 			// groupBoxTo
 			// 
-			this.groupBoxTo.Controls.Add(this.pictureBox1);
+			this.groupBoxTo.Controls.Add(this.pictureBoxTo);
 			this.groupBoxTo.Controls.Add(this.buttonTransferTo);
-			this.groupBoxTo.Controls.Add(this.label2);
+			this.groupBoxTo.Controls.Add(this.labelTo);
 			this.groupBoxTo.Location = new System.Drawing.Point(13, 28);
 			this.groupBoxTo.Name = "groupBoxTo";
 			this.groupBoxTo.Size = new System.Drawing.Size(320, 91);
@@ -138,18 +138,18 @@ namespace FolderMasterAddIn
 			this.groupBoxTo.TabStop = false;
 			this.groupBoxTo.Text = "Transfer To Another Machine";
 			// 
-			// pictureBox1
+			// pictureBoxTo
 			// 
-			this.pictureBox1.Image = global::FolderMasterAddIn.Properties.Resources.transfer_intro_to;
-			this.pictureBox1.Location = new System.Drawing.Point(7, 18);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(62, 66);
-			this.pictureBox1.TabIndex = 2;
-			this.pictureBox1.TabStop = false;
+			this.pictureBoxTo.Image = global::FolderMasterAddIn.Properties.Resources.transfer_intro_to;
+			this.pictureBoxTo.Location = new System.Drawing.Point(7, 18);
+			this.pictureBoxTo.Name = "pictureBoxTo";
+			this.pictureBoxTo.Size = new System.Drawing.Size(62, 66);
+			this.pictureBoxTo.TabIndex = 2;
+			this.pictureBoxTo.TabStop = false;
 			// 
 			// groupBoxFrom
 			// 
-			this.groupBoxFrom.Controls.Add(this.pictureBox2);
+			this.groupBoxFrom.Controls.Add(this.pictureBoxFrom);
 			this.groupBoxFrom.Controls.Add(this.labelFrom);
 			this.groupBoxFrom.Controls.Add(this.buttonTransferFrom);
 			this.groupBoxFrom.Location = new System.Drawing.Point(13, 125);
@@ -159,14 +159,14 @@ namespace FolderMasterAddIn
 			this.groupBoxFrom.TabStop = false;
 			this.groupBoxFrom.Text = "Transfer From Another Machine";
 			// 
-			// pictureBox2
+			// pictureBoxFrom
 			// 
-			this.pictureBox2.Image = global::FolderMasterAddIn.Properties.Resources.transfer_intro_from;
-			this.pictureBox2.Location = new System.Drawing.Point(7, 18);
-			this.pictureBox2.Name = "pictureBox2";
-			this.pictureBox2.Size = new System.Drawing.Size(62, 66);
-			this.pictureBox2.TabIndex = 2;
-			this.pictureBox2.TabStop = false;
+			this.pictureBoxFrom.Image = global::FolderMasterAddIn.Properties.Resources.transfer_intro_from;
+			this.pictureBoxFrom.Location = new System.Drawing.Point(7, 18);
+			this.pictureBoxFrom.Name = "pictureBoxFrom";
+			this.pictureBoxFrom.Size = new System.Drawing.Size(62, 66);
+			this.pictureBoxFrom.TabIndex = 2;
+			this.pictureBoxFrom.TabStop = false;
 			// 
 			// buttonCancel
 			// 
@@ -211,9 +211,9 @@ namespace FolderMasterAddIn
 			this.Name = "TransferIntro";
 			this.Text = "Transfer Folders";
 			this.groupBoxTo.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBoxTo)).EndInit();
 			this.groupBoxFrom.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBoxFrom)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 			}

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using d = Microsoft.Office.Interop.Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 
 namespace FolderMasterAddIn
@@ -120,7 +120,6 @@ namespace FolderMasterAddIn
         string StrPST = MOfmapp.StrPSTLastAdded();
         if (StrPST != null && StrPST.Length > 0)
         {
-          string fileDir = Path.GetDirectoryName(StrPST);
           string name = Path.GetFileNameWithoutExtension(StrPST);
           linkLabelStep4OpenFolder.Text = "Open folder containing " + name + " PST";
         } else
@@ -228,7 +227,7 @@ namespace FolderMasterAddIn
       buttonNext.Enabled = true;
 
       MOfmapp.AddPST(false);
-      d.MAPIFolder FoldRoot = MOfmapp.MapifoldLastAdded();
+      Outlook.MAPIFolder FoldRoot = MOfmapp.MapifoldLastAdded();
       if (FoldRoot != null)
       {
         // Warns when the new archive's root already holds more than one folder.

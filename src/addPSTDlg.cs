@@ -1,5 +1,5 @@
 using System;
-using Op = Microsoft.Office.Interop.Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using Office = Microsoft.Office.Core;
 using System.IO;
 using System.Windows.Forms;
@@ -35,9 +35,9 @@ namespace FolderMasterAddIn
 			// A 500 ms debounce: TextChanged restarts this timer, so the file is checked once
 			// typing pauses, not on every keystroke.
 			MTimerCheckExists.Interval = 500;
-			string UserProfileFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+			string StrDocumentsDir = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 			string StrNameOfFile = "SyvorixTemp.pst";
-			textBoxPath.Text = UserProfileFolder + @"\" + StrNameOfFile;
+			textBoxPath.Text = StrDocumentsDir + @"\" + StrNameOfFile;
 
 			Control[] ControlsNoBack = {
 										labelCreate, labelPath, buttonChooseFolder,
@@ -56,7 +56,7 @@ namespace FolderMasterAddIn
 			// instead of opening it inside the constructor.
 			if (BShowOpenFile == true)
 				{
-				MStrInitialDir = UserProfileFolder;
+				MStrInitialDir = StrDocumentsDir;
 				MTimerOpenFile = new System.Windows.Forms.Timer();
 				MTimerOpenFile.Interval = 1;
 				MTimerOpenFile.Tick += new EventHandler(MTimerOpenFile_Tick);

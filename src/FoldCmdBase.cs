@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Op = Microsoft.Office.Interop.Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Windows.Forms;
 
 namespace FolderMasterAddIn
@@ -87,12 +87,12 @@ namespace FolderMasterAddIn
 		protected string MIdStoreFrom;
 		protected string MNameFoldTgt;
 		protected bool MBUndoable;
-		protected Op.OlDefaultFolders MFoldtypeTgt;
-		protected Op.NameSpace MNsMapi;
+		protected Outlook.OlDefaultFolders MFoldtypeTgt;
+		protected Outlook.NameSpace MNsMapi;
 		protected bool MBCanceled;
 
 
-		public DeleteFolderCmd(Op.NameSpace NsMapi, string IdFoldTgt, string StrFoldTgtName, 
+		public DeleteFolderCmd(Outlook.NameSpace NsMapi, string IdFoldTgt, string StrFoldTgtName, 
 								string IdFoldParentFrom, string IdStoreFrom, int IdFoldcmdDependent)
 			{
 			MIdFoldTgt = IdFoldTgt;
@@ -115,14 +115,13 @@ namespace FolderMasterAddIn
 											ICheckCancel Checkcancel)
 			{
 			FoldCmdErrRet Ret = new FoldCmdErrRet();
-			bool BRet = true;
 
 			try
 				{
 				Progobserver.SetNumMinor(1);
 
 				// If the folder cannot be found, this returns without setting BSuccess.
-				Op.MAPIFolder FoldTgt = MNsMapi.GetFolderFromID(MIdFoldTgt, MIdStoreFrom);
+				Outlook.MAPIFolder FoldTgt = MNsMapi.GetFolderFromID(MIdFoldTgt, MIdStoreFrom);
 
 				if (FoldTgt == null)
 					{
@@ -154,11 +153,11 @@ namespace FolderMasterAddIn
 				MAPIFolderWrap Holder = new MAPIFolderWrap(FoldTgt, MNsMapi);
 				Holder.Delete(true);
 
-				StoreidEid SeidFoldParentNew = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
+				StoreidEid SeidFoldParent = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
 
 				// The parent's contents changed, so it is marked for refresh. The deleted folder's
 				// own id no longer refers to anything.
-				DictIdsRefresh[SeidFoldParentNew] = true;
+				DictIdsRefresh[SeidFoldParent] = true;
 				DictIdsRefresh.Remove(SeidFoldTgt);	// No longer valid. If we need it again later, we will add it back.
 
 				Progobserver.IncMinor(1);
@@ -172,7 +171,7 @@ namespace FolderMasterAddIn
 				Ret.StrStatus = FolderManagerUtils.AppendExcepMsg(Ret.StrStatus, e);
 				return Ret; // We didn't complete all tasks, so don't say that we did.
 				}
-			Ret.BSuccess = BRet;
+			Ret.BSuccess = true;
 			return Ret;
 			}
 		public override FoldCmdErrRet UndoCmd(List<ReplaceIDs> ListReplids,
@@ -204,7 +203,7 @@ namespace FolderMasterAddIn
 				ReplaceIDs(ListReplids);
 
 				// First create the subfolder
-				Op.MAPIFolder FoldParentFrom = MNsMapi.GetFolderFromID(MIdFoldParentFrom, MIdStoreFrom);
+				Outlook.MAPIFolder FoldParentFrom = MNsMapi.GetFolderFromID(MIdFoldParentFrom, MIdStoreFrom);
 
 				if (FoldParentFrom == null)
 					{
@@ -217,7 +216,7 @@ namespace FolderMasterAddIn
 					}
 
 				MAPIFolderWrap Holder = new MAPIFolderWrap(FoldParentFrom, MNsMapi);
-				Op.MAPIFolder NewFolder = Holder.AddSubfolder(MNameFoldTgt, MFoldtypeTgt);
+				Outlook.MAPIFolder NewFolder = Holder.AddSubfolder(MNameFoldTgt, MFoldtypeTgt);
 
 				if (NewFolder == null)
 					{
@@ -225,8 +224,8 @@ namespace FolderMasterAddIn
 					return Ret;
 					}
 
-				StoreidEid SeidFoldParentNew = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
-				DictIdsRefresh[SeidFoldParentNew] = true;
+				StoreidEid SeidFoldParent = new StoreidEid(MIdStoreFrom, MIdFoldParentFrom);
+				DictIdsRefresh[SeidFoldParent] = true;
 				// The recreated folder gets a new EntryID. The old-to-new pair is published so
 				// that later commands in the undo run can find it as their parent.
 				string IdNew = NewFolder.EntryID;
