@@ -216,7 +216,7 @@ namespace FolderMasterAddIn
 
         Ofmapp.GetVersion(out NMajorVersion, out NMinorVersion);
         // For example, 4 and 0 give "Version 4.0".
-        labelVersion.Text += String.Format("{0}.{1}", (object) NMajorVersion, (object) NMinorVersion);
+        labelVersion.Text += String.Format("{0}.{1}", NMajorVersion, NMinorVersion);
 
         // If Nyala isn't installed, shrink the fallback font.
         if (labelSyvorix.Font.FontFamily.Name != "Nyala")
@@ -235,36 +235,36 @@ namespace FolderMasterAddIn
         NSplitY = 58;
       
       System.Drawing.Drawing2D.LinearGradientBrush
-        GbBack1 = 
+        GbEllipse = 
         new System.Drawing.Drawing2D.LinearGradientBrush
           (new Point(0, 0), new Point(0, NSplitY), Color.FromArgb(240, 242, 250), Color.FromArgb(250, 250, 250)),
-        GbBack2 = 
+        GbHeader = 
         new System.Drawing.Drawing2D.LinearGradientBrush
           (new Point(0, 0), new Point(0, NSplitY), Color.FromArgb(250, 250, 250), Color.FromArgb(240, 242, 250)),
-        GbBack3 = 
+        GbLower = 
         new System.Drawing.Drawing2D.LinearGradientBrush
           (new Point(0, NSplitY), new Point(0, ClientSize.Height), Color.FromArgb(233, 247, 248), Color.FromArgb(240, 240, 240));
       
       Rectangle
-        RcBack1, RcBack2, RcBack3;
+        RcEllipse, RcLower, RcHeader;
 
-      RcBack1 = RcBack2 = RcBack3 = ClientRectangle;
+      RcEllipse = RcLower = RcHeader = ClientRectangle;
       // The ellipse is shifted 40 pixels right but keeps the full width, so it runs past the right
       // edge.
-      RcBack1.X += 40;
-      RcBack1.Y = -55;
+      RcEllipse.X += 40;
+      RcEllipse.Y = -55;
       // The ellipse starts 55 pixels above the client area and ends at NSplitY. With NSplitY at 58
       // its height is 113, so only its lower part shows, touching the split line.
-      RcBack1.Height = NSplitY - RcBack1.Y;
+      RcEllipse.Height = NSplitY - RcEllipse.Y;
       // This area starts at 58 and keeps the full client height; the part below the window is
       // clipped.
-      RcBack2.Y = RcBack1.Bottom;
-      RcBack3.Height = NSplitY;
+      RcLower.Y = RcEllipse.Bottom;
+      RcHeader.Height = NSplitY;
       // The header band is filled first, then the ellipse goes over it, and the lower area is
       // filled last.
-      e.Graphics.FillRectangle(GbBack2, RcBack3);
-      e.Graphics.FillEllipse(GbBack1, RcBack1);
-      e.Graphics.FillRectangle(GbBack3, RcBack2);
+      e.Graphics.FillRectangle(GbHeader, RcHeader);
+      e.Graphics.FillEllipse(GbEllipse, RcEllipse);
+      e.Graphics.FillRectangle(GbLower, RcLower);
     }
 
     public String RegKey()

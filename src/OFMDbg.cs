@@ -38,7 +38,7 @@ namespace FolderMasterAddIn {
             return MStrLogFilePath;
         }
         public static OFMDbg GetOfmdbg() {
-            return SOfmdbg != null ? SOfmdbg : null;
+            return SOfmdbg;
         }
         public static LogLevel LogLevelCur() {
             return (OFMDbg.LogLevel)Settings.NGetOptDefault("Logging", (int)LoglevDef); 

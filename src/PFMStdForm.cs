@@ -14,10 +14,9 @@ namespace FolderMasterAddIn
         {
             // The fade ends at the client area's bottom edge, so it stretches with the window's
             // height.
-            System.Drawing.Drawing2D.LinearGradientBrush g = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0), new System.Drawing.Point(0, this.ClientSize.Height),System.Drawing.Color.FromArgb(233, 247, 248), System.Drawing.Color.FromArgb(240, 240, 240));
-            System.Drawing.Rectangle r = this.ClientRectangle;
-            e.Graphics.FillRectangle(g, r);
-            g.Dispose();
+            System.Drawing.Drawing2D.LinearGradientBrush LgbBack = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0), new System.Drawing.Point(0, this.ClientSize.Height),System.Drawing.Color.FromArgb(233, 247, 248), System.Drawing.Color.FromArgb(240, 240, 240));
+            e.Graphics.FillRectangle(LgbBack, this.ClientRectangle);
+            LgbBack.Dispose();
         }
     }
 }

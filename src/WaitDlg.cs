@@ -33,7 +33,7 @@ namespace FolderMasterAddIn
                     FolderManagerUtils.ChangeFontSize(labelTitle.Font, labelTitle.Font.Size - 4);
             }
             // Major.Minor
-            labelVer.Text += String.Format("{0}.{1}", 1, 2);
+            labelVer.Text += OFMApp.VersionStringExt();
         }
 
         //----------------------
